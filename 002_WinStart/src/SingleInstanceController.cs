@@ -1,0 +1,31 @@
+/*
+ * Starts the program through the Visual Basic application framework, limiting it to one running
+ * instance and creating Form1 as its main window.
+ */
+using Microsoft.VisualBasic.ApplicationServices;
+
+namespace WinStart
+{
+    public class SingleInstanceController : WindowsFormsApplicationBase
+    {
+        public SingleInstanceController()
+        {
+            // A later launch then raises StartupNextInstance in this process instead of opening a
+            // second window.
+            IsSingleInstance = true;
+
+            // method will be executed when a second instance occurs
+            StartupNextInstance += this_StartupNextInstance;
+        }
+
+        public void this_StartupNextInstance(object sender, StartupNextInstanceEventArgs e)
+        {
+            Form1 form = (Form1)MainForm;   // extract the main form object
+        }
+
+        protected override void OnCreateMainForm()
+        {
+            MainForm = new Form1();
+        }
+    }
+}
