@@ -93,7 +93,7 @@ namespace WinStart
 		/// </summary>
 		private void InitializeComponent()
 		{
-            System.Resources.ComponentResourceManager resources = new System.Resources.ComponentResourceManager(typeof(AboutDialog));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(AboutDialog));
             this.btnOk = new System.Windows.Forms.Button();
             this.linkLblWeb = new System.Windows.Forms.LinkLabel();
             this.lblBuild = new System.Windows.Forms.Label();

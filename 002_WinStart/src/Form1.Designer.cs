@@ -56,7 +56,7 @@ namespace WinStart
             FileManager.SetUICulture(System.Threading.Thread.CurrentThread.CurrentUICulture);
             if (!this.FileMngr.LoadDatabase())
             {
-                System.Windows.Forms.Application.Exit();
+                Environment.Exit(0);
             }
             this.SplashImage = this.FileMngr.DistributorData.SplashImage;
             if ((this.SplashImage == null))

@@ -168,4 +168,9 @@ namespace WinStart
         private static string regKeyPath = @"Software\WinStart\Settings";
         #endregion
     }
+
+    public enum WinStartSetting
+    {
+        Language
+    }
 }

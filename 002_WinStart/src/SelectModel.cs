@@ -5,7 +5,6 @@ using System.Text;
 using System.Globalization;
 using System.Runtime.InteropServices;
 using WinStartLibrary;
-using WinStartDelegates;
 
 namespace WinStart
 {

@@ -8,6 +8,12 @@ namespace WinStart
 {
     public class SingleInstanceController : WindowsFormsApplicationBase
     {
+        [System.STAThread]
+        public static void Main(string[] args)
+        {
+            new SingleInstanceController().Run(args);
+        }
+
         public SingleInstanceController()
         {
             // A later launch then raises StartupNextInstance in this process instead of opening a
