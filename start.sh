@@ -1,0 +1,10 @@
+#!/usr/bin/env bash
+# Builds, writes the sample database beside WinStart.exe and starts the program under Mono.
+# Arguments go to the stand-in database writer: [--code DISTRIBUTORCODE] [--branded]
+set -e
+cd "$(dirname "$0")"
+dotnet build WinStart.sln -nologo -v q
+out=002_WinStart/bin/Debug/net48
+mono stubs/DatabaseWriter/bin/Debug/net48/DatabaseWriter.exe "$out" "$@"
+cd "$out"
+MONO_IOMAP=all exec mono WinStart.exe

@@ -1,0 +1,124 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace WinStart.Tests
+{
+    // Drives the program's forms from one UI thread, answers the modal forms they open, and starts
+    // WinStart.exe as a process where the program ends itself.
+    public static class Ui
+    {
+        public static readonly string Bin = AppDomain.CurrentDomain.BaseDirectory;
+        static readonly BlockingCollection<Action> work = new BlockingCollection<Action>();
+
+        static Ui()
+        {
+            Thread thread = new Thread(() => { foreach (Action a in work.GetConsumingEnumerable()) a(); });
+            thread.IsBackground = true;
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+        }
+
+        // Runs the action on the UI thread, with a fresh sample database (plain, en-GB) beside the exe.
+        public static void Run(Action action, string code = DatabaseWriter.Program.DefaultCode, bool branded = false)
+        {
+            Exception failure = null;
+            using (ManualResetEventSlim done = new ManualResetEventSlim())
+            {
+                work.Add(() =>
+                {
+                    try
+                    {
+                        DatabaseWriter.Program.Write(Bin, code, branded);
+                        Options.SetSetting(WinStartSetting.Language, "en-GB");
+                        action();
+                    }
+                    catch (Exception e) { failure = e; }
+                    finally
+                    {
+                        foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Dispose();
+                        done.Set();
+                    }
+                });
+                done.Wait();
+            }
+            if (failure != null) throw new TargetInvocationException(failure);
+        }
+
+        // Runs the action while each modal form it opens is handed to answer, which must close it.
+        // Returns the texts of the message boxes met, in order.
+        public static List<string> Answering(Action action, Action<Form> answer = null)
+        {
+            List<string> messages = new List<string>();
+            HashSet<Form> seen = new HashSet<Form>();
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToList())
+                {
+                    if (!seen.Add(form)) continue;
+                    FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    if (text != null)
+                    {
+                        messages.Add((string)text.GetValue(form));
+                        form.Close();
+                    }
+                    else answer(form);
+                }
+            };
+            timer.Start();
+            try { action(); }
+            finally { timer.Dispose(); }
+            return messages;
+        }
+
+        public static T Get<T>(object target, string field)
+        {
+            return (T)target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(target);
+        }
+
+        public static object Call(object target, string method, params object[] args)
+        {
+            return target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(target, args);
+        }
+
+        // Starts WinStart.exe from a folder of its own, holding a copy of the program and what prepare puts there.
+        public static Process Start(Action<string> prepare)
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "winstart-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            foreach (string file in new[] { "WinStart.exe", "WinStartLibrary.dll", "System.Resources.Extensions.dll", "System.Memory.dll", "System.Buffers.dll", "System.Numerics.Vectors.dll", "System.Runtime.CompilerServices.Unsafe.dll" })
+                File.Copy(Path.Combine(Bin, file), Path.Combine(folder, file));
+            prepare(folder);
+            ProcessStartInfo start = new ProcessStartInfo("mono", "WinStart.exe") { WorkingDirectory = folder, UseShellExecute = false, RedirectStandardError = true, RedirectStandardOutput = true };
+            start.EnvironmentVariables["MONO_IOMAP"] = "all";
+            return Process.Start(start);
+        }
+
+        // Changes the database written into the folder.
+        public static void Rewrite(string folder, Action<WinStartLibrary.wsDataBase> change)
+        {
+            string path = Path.Combine(folder, "WinStart.wdb");
+            BinaryFormatter formatter = new BinaryFormatter();
+            WinStartLibrary.wsDataBase db;
+            using (FileStream stream = File.OpenRead(path))
+                db = (WinStartLibrary.wsDataBase)formatter.Deserialize(stream);
+            change(db);
+            using (FileStream stream = File.Create(path))
+                formatter.Serialize(stream, db);
+        }
+
+        // Presses OK on the message box that the program shows, with xdotool.
+        public static void PressOk()
+        {
+            Process.Start("xdotool", "search --sync --onlyvisible --name ^OK$ windowfocus --sync key Return").WaitForExit(20000);
+        }
+    }
+}
