@@ -622,6 +622,7 @@ namespace WinStart
                     this.tabCntrlStarter.TabPages.Remove(this.tabSelectModel);
                     this.tabCntrlStarter.TabPages.Insert(tabOrderList.IndexOf("Select Model Tab"), this.tabSelectModel);
                 }
+                this.tabCntrlStarter.SelectedIndex = -1;  // Mono shows a reinserted first page only when the index changes
                 this.tabCntrlStarter.SelectedIndex = 0;
                 this.tabCntrlStarter.SelectedTab = this.tabCntrlStarter.TabPages[0];
             }
@@ -2288,7 +2289,7 @@ namespace WinStart
 
         private void ValidateTextBox(TextBox textBox)
         {
-            typeof(Control).GetMethod("NotifyValidating", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(textBox, null);
+            typeof(Control).GetMethod("OnValidating", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(textBox, new object[] { new CancelEventArgs() });
         }
 
         public string GetMaxFLCVoltageRangeText()

@@ -16,16 +16,17 @@ namespace WinStart.Tests
             };
         }
 
-        static ModelRecord Find(double flc, bool bypassed, bool sixWire)
+        static ModelRecord Find(double flc, bool bypassed, bool sixWire, int startsPerHour = 10, int startTime = 20, ModelFinder[] used = null)
         {
             ProductRecord product = new ProductRecord("ws0001", "Test [T]");
             product.ModelList = new[] { Model("M23", 23, false, false), Model("M43", 43, true, false), Model("M72", 72, false, true), Model("M105", 105, false, true) };
             product.NumModels = 4;
             ModelFinder finder = new ModelFinder(product)
             {
-                FLC = flc, Bypassed = bypassed, SixWire = sixWire, StartsPerHour = 10, StartCurrent = 350,
-                StartTime = 20, StopTime = 0, DutyCycle = 50, AmbientTemp = 40, Altitude = 1000
+                FLC = flc, Bypassed = bypassed, SixWire = sixWire, StartsPerHour = startsPerHour, StartCurrent = 350,
+                StartTime = startTime, StopTime = 0, DutyCycle = 50, AmbientTemp = 40, Altitude = 1000
             };
+            if (used != null) used[0] = finder;
             return finder.FindModel();
         }
 
@@ -42,6 +43,21 @@ namespace WinStart.Tests
             Assert.Null(Find(30, true, true));           // inside delta: 20 A fits M23, which is not six-wire
             Assert.Equal("M72", Find(90, true, true).ModelName);
             Assert.Null(Find(500, true, false));
+        }
+
+        [Fact]
+        public void EntriesThatLeaveNoTimeInTheHourAreCorrected()
+        {
+            Ui.Run(() =>
+            {
+                new FileManager().LoadDatabase();
+                ModelFinder[] finder = new ModelFinder[1];
+                var messages = Ui.Answering(() => Find(30, false, false, startsPerHour: 60, startTime: 60, used: finder));
+                Assert.Equal(new[] { "Invalid parameters.\nThe number of starts per hour has been changed.", "Invalid parameters.\nThe duty cycle has been changed." },
+                             messages.ConvertAll(m => m.Replace(System.Environment.NewLine, "\n")));
+                Assert.Equal(59, finder[0].StartsPerHour);
+                Assert.Equal(98, finder[0].DutyCycle);
+            });
         }
     }
 }

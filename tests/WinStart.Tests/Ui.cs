@@ -58,6 +58,7 @@ namespace WinStart.Tests
         {
             List<string> messages = new List<string>();
             HashSet<Form> seen = new HashSet<Form>();
+            Exception failed = null;
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
@@ -70,13 +71,43 @@ namespace WinStart.Tests
                         messages.Add((string)text.GetValue(form));
                         form.Close();
                     }
-                    else answer(form);
+                    else
+                    {
+                        try { answer(form); }
+                        catch (Exception failure) { failed = failed ?? failure; form.Close(); }
+                    }
                 }
             };
             timer.Start();
             try { action(); }
             finally { timer.Dispose(); }
+            if (failed != null) throw new TargetInvocationException(failed);
             return messages;
+        }
+
+        // Clicks the button with this text in the form.
+        public static void Click(Control form, string text)
+        {
+            foreach (Control control in form.Controls)
+            {
+                if (control is Button button && button.Text == text) { button.PerformClick(); return; }
+                Click(control, text);
+            }
+        }
+
+        // The text of the newest PDF that the cups-pdf printer writes after the given time.
+        public static string PrintedText(DateTime after)
+        {
+            string folder = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
+            for (int i = 0; i < 100; i++, Thread.Sleep(200))
+            {
+                string pdf = Directory.Exists(folder) ? Directory.GetFiles(folder, "*.pdf").Where(f => File.GetLastWriteTime(f) >= after.AddSeconds(-1)).OrderBy(File.GetLastWriteTime).LastOrDefault() : null;
+                if (pdf == null) continue;
+                Thread.Sleep(500);
+                Process text = Process.Start(new ProcessStartInfo("pdftotext", "\"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
+                return text.StandardOutput.ReadToEnd();
+            }
+            return "";
         }
 
         public static T Get<T>(object target, string field)
@@ -118,7 +149,7 @@ namespace WinStart.Tests
         // Presses OK on the message box that the program shows, with xdotool.
         public static void PressOk()
         {
-            Process.Start("xdotool", "search --sync --onlyvisible --name ^OK$ windowfocus --sync key Return").WaitForExit(20000);
+            Process.Start("timeout", "20 xdotool search --sync --onlyvisible --name ^OK$ windowfocus --sync key Return").WaitForExit();
         }
     }
 }
