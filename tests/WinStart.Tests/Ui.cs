@@ -57,11 +57,13 @@ namespace WinStart.Tests
         public static List<string> Answering(Action action, Action<Form> answer = null)
         {
             List<string> messages = new List<string>();
-            HashSet<Form> seen = new HashSet<Form>();
+            HashSet<Form> seen = new HashSet<Form>(Application.OpenForms.Cast<Form>());    // those open before are not ours to answer
             Exception failed = null;
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+            bool answering = false;    // a form being answered may open its own: a nested Answering takes those
             timer.Tick += (s, e) =>
             {
+                if (answering) return;
                 foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToList())
                 {
                     if (!seen.Add(form)) continue;
@@ -73,8 +75,10 @@ namespace WinStart.Tests
                     }
                     else
                     {
+                        answering = true;
                         try { answer(form); }
                         catch (Exception failure) { failed = failed ?? failure; form.Close(); }
+                        finally { answering = false; }
                     }
                 }
             };
