@@ -3,8 +3,9 @@
 # Arguments go to the stand-in database writer: [--code DISTRIBUTORCODE] [--branded]
 set -e
 cd "$(dirname "$0")"
+root=$(pwd)
 dotnet build WinStart.sln -nologo -v q
 out=002_WinStart/bin/Debug/net48
 mono stubs/DatabaseWriter/bin/Debug/net48/DatabaseWriter.exe "$out" "$@"
 cd "$out"
-MONO_IOMAP=all exec mono WinStart.exe
+MONO_IOMAP=all MONO_HELP_VIEWER="$root/stubs/HelpViewer/help-viewer" exec mono WinStart.exe

@@ -1,0 +1,62 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace WinStart.Tests
+{
+    public class HelpAboutTests
+    {
+        [Fact]
+        public void HelpTopicsOpensTheHelpFileOfTheUiLanguage()
+        {
+            string log = Path.GetTempFileName();
+            string viewer = Path.GetTempFileName();
+            File.WriteAllText(viewer, "#!/bin/sh\necho \"$1\" >> " + log + "\n");
+            Process.Start("chmod", "+x " + viewer).WaitForExit();
+            Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", viewer);
+            Ui.Run(() =>
+            {
+                Form1 form = new Form1();
+                ToolStripMenuItem help = Ui.Get<ToolStripMenuItem>(form, "helpTopicsToolStripMenuItem");
+                help.PerformClick();
+                Options.SetSetting(WinStartSetting.Language, "fr-FR");
+                help.PerformClick();
+            });
+            string[] opened = null;
+            for (int i = 0; i < 50 && (opened = File.ReadAllLines(log)).Length < 2; i++) Thread.Sleep(100);
+            Assert.Equal(new[] { Path.Combine(Ui.Bin, "help", "winstart-en.chm"), Path.Combine(Ui.Bin, "help", "winstart-fr.chm") }, opened);
+        }
+
+        [Fact]
+        public void AboutShowsTheVersionBuildTimeCopyrightAndWebAddress()
+        {
+            Version version = typeof(Form1).Assembly.GetName().Version;
+            Ui.Run(() =>
+            {
+                Form1 form = new Form1();
+                Ui.Answering(Ui.Get<ToolStripMenuItem>(form, "aboutToolStripMenuItem").PerformClick, about =>
+                {
+                    Assert.Equal("WinStart " + version + " beta", Ui.Get<Label>(about, "lblVersion").Text);
+                    DateTime built = DateTime.Parse(Ui.Get<Label>(about, "lblBuild").Text.Substring("Build Date/Time: ".Length));
+                    Assert.InRange(built, File.GetLastWriteTime(typeof(Form1).Assembly.Location).AddMinutes(-10), DateTime.Now);
+                    Assert.Equal("Copyright © 2007 - Northwind Drives Ltd", Ui.Get<Label>(about, "lblCopyright").Text);
+                    Assert.Equal("www.northwind-drives.example", Ui.Get<LinkLabel>(about, "linkLblWeb").Text);
+                    Ui.Get<Button>(about, "btnOk").PerformClick();
+                    Assert.False(about.Visible);
+                });
+
+                Ui.Rewrite(Ui.Bin, db => db.Distributor.Web = "");
+                form = new Form1();
+                Ui.Answering(Ui.Get<ToolStripMenuItem>(form, "aboutToolStripMenuItem").PerformClick, about =>
+                {
+                    Assert.Equal("", Ui.Get<LinkLabel>(about, "linkLblWeb").Text);
+                    about.Close();
+                });
+            });
+        }
+    }
+}
