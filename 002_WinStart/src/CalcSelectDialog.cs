@@ -469,9 +469,10 @@ namespace WinStart
             if (wizardStarted && this.watcher == null)
             {
                 this.watcher = new FileSystemWatcher();
-                this.watcher.Path = Path.GetDirectoryName(Application.ExecutablePath) + @"\WizardMotor";
+                this.watcher.Path = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "WizardMotor");
                 this.watcher.NotifyFilter = NotifyFilters.LastWrite;
                 this.watcher.Changed += new FileSystemEventHandler(this.WizardPrmChanged);
+                this.watcher.SynchronizingObject = this;    // handle the changes on the dialog's thread, one at a time
                 this.watcher.Filter = "Validation.prm";
                 this.watcher.EnableRaisingEvents = true;
             }

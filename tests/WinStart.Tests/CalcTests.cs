@@ -9,7 +9,7 @@ namespace WinStart.Tests
     public class CalcTests
     {
         // The calculator dialog as Form1 builds it for a product of the sample database, shown.
-        static CalcSelectDialog Open(string product)
+        internal static CalcSelectDialog Open(string product)
         {
             Form1 main = new Form1();
             object products = Ui.Get<object>(main, "ProductMngr");

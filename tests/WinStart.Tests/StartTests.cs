@@ -78,8 +78,7 @@ namespace WinStart.Tests
         {
             using (var program = Ui.Start(folder => { }))
             {
-                Ui.PressOk();
-                Assert.True(program.WaitForExit(20000));
+                Assert.True(Ui.AnswerUntilExit(program));
                 Assert.Equal(0, program.ExitCode);
                 Assert.DoesNotContain("Exception", program.StandardError.ReadToEnd());
             }
@@ -94,9 +93,7 @@ namespace WinStart.Tests
                 Ui.Rewrite(folder, db => ((PlatformRecord)db.ProductDB[0]).ProductList[1].ModelList[2].tj = 250);
             }))
             {
-                Ui.PressOk();
-                Ui.PressOk();
-                Assert.True(program.WaitForExit(20000));
+                Assert.True(Ui.AnswerUntilExit(program));
                 Assert.Equal(0, program.ExitCode);
             }
         }

@@ -150,10 +150,15 @@ namespace WinStart.Tests
                 formatter.Serialize(stream, db);
         }
 
-        // Presses OK on the message box that the program shows, with xdotool.
-        public static void PressOk()
+        // Presses OK on each message box that the program shows, with xdotool, until it ends.
+        public static bool AnswerUntilExit(Process program)
         {
-            Process.Start("timeout", "20 xdotool search --sync --onlyvisible --name ^OK$ windowfocus --sync key Return").WaitForExit();
+            for (int i = 0; i < 10 && !program.HasExited; i++)
+            {
+                Process.Start("timeout", "20 xdotool search --sync --onlyvisible --name ^OK$ windowfocus --sync key Return").WaitForExit();
+                program.WaitForExit(1000);
+            }
+            return program.HasExited;
         }
     }
 }
