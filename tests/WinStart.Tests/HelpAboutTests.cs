@@ -23,6 +23,7 @@ namespace WinStart.Tests
                 Form1 form = new Form1();
                 ToolStripMenuItem help = Ui.Get<ToolStripMenuItem>(form, "helpTopicsToolStripMenuItem");
                 help.PerformClick();
+                for (int i = 0; i < 50 && File.ReadAllLines(log).Length < 1; i++) Thread.Sleep(100);
                 Options.SetSetting(WinStartSetting.Language, "fr-FR");
                 help.PerformClick();
             });
