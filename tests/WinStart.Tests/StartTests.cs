@@ -104,7 +104,7 @@ namespace WinStart.Tests
             string shared = null;
             using (var first = Ui.Start(folder => { shared = folder; DatabaseWriter.Program.Write(folder, DatabaseWriter.Program.DefaultCode, false); }))
             {
-                System.Threading.Thread.Sleep(5000);
+                System.Diagnostics.Process.Start("timeout", "60 xdotool search --sync --onlyvisible --name ^WinStart$").WaitForExit();
                 using (var second = Ui.Start(folder => DatabaseWriter.Program.Write(folder, DatabaseWriter.Program.DefaultCode, false)))
                 {
                     Assert.True(second.WaitForExit(20000));
