@@ -3,8 +3,6 @@
  * display API is a host that Linux lacks: Mono loads this library as libuser32.so from the
  * folder of WinStart.exe. It draws nothing; each call succeeds, so the splash runs its course.
  */
-#include <stdint.h>
-
 void *GetDC(void *hWnd)
 {
 	return (void *)1;	/* a screen device context that only this stand-in knows */

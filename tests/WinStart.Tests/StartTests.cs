@@ -101,8 +101,7 @@ namespace WinStart.Tests
         [Fact]
         public void ASecondLaunchOpensNoSecondWindow()
         {
-            string shared = null;
-            using (var first = Ui.Start(folder => { shared = folder; DatabaseWriter.Program.Write(folder, DatabaseWriter.Program.DefaultCode, false); }))
+            using (var first = Ui.Start(folder => DatabaseWriter.Program.Write(folder, DatabaseWriter.Program.DefaultCode, false)))
             {
                 System.Diagnostics.Process.Start("timeout", "60 xdotool search --sync --onlyvisible --name ^WinStart$").WaitForExit();
                 using (var second = Ui.Start(folder => DatabaseWriter.Program.Write(folder, DatabaseWriter.Program.DefaultCode, false)))

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -34,7 +33,7 @@ namespace WinStart.Tests
         {
             TextBox text = Ui.Get<TextBox>(dialog, box);
             text.Text = value;
-            return Ui.Answering(() => typeof(Control).GetMethod("OnValidating", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(text, new object[] { new System.ComponentModel.CancelEventArgs() }));
+            return Ui.Answering(() => Ui.Call(text, "OnValidating", new System.ComponentModel.CancelEventArgs()));
         }
 
         static string[] Results(VentDialog dialog)
