@@ -184,6 +184,7 @@ namespace WinStart
             this.BuildMenuStrip(this.ProductMngr.GetProductNames());
             this.BuildButtons();
             this.TopMost = false;
+            this.SetApplicationText();
         }
 
         protected override void Dispose(bool disposing)

@@ -55,7 +55,8 @@ namespace WinStart.Tests
                 Assert.Equal("Fichier", Ui.Get<ToolStripMenuItem>(form, "fileToolStripMenuItem").Text);
 
                 System.Threading.Thread.CurrentThread.CurrentUICulture = new CultureInfo("en-GB");
-                new Form1();
+                Form1 next = new Form1();
+                Assert.Equal("Fichier", Ui.Get<ToolStripMenuItem>(next, "fileToolStripMenuItem").Text);
                 Assert.Equal("fr-FR", System.Threading.Thread.CurrentThread.CurrentUICulture.Name);
                 Assert.Equal("Quitter", FileManager.GetString("menu_exit"));
             });
