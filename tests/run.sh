@@ -6,7 +6,7 @@ dotnet build WinStart.sln -nologo -v q
 out=tests/WinStart.Tests/bin/Debug/net48
 cp ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/* "$out/"
 set +e
-MONO_IOMAP=all xvfb-run -a -s "-screen 0 1280x1024x24" mono "$out/xunit.console.exe" "$out/WinStart.Tests.dll" -parallel none -noshadow -appdomains denied | tee /tmp/winstart-tests.log
+PATH="$PWD/stubs/Browser:$PATH" MONO_IOMAP=all xvfb-run -a -s "-screen 0 1280x1024x24" mono "$out/xunit.console.exe" "$out/WinStart.Tests.dll" -parallel none -noshadow -appdomains denied | tee /tmp/winstart-tests.log
 rc=${PIPESTATUS[0]}
 set -e
 total=$(grep -o 'Total: [0-9]*' /tmp/winstart-tests.log | tail -1 | grep -o '[0-9]*')

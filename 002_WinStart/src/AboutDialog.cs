@@ -208,7 +208,13 @@ namespace WinStart
 			if(!tempAddress.StartsWith("http://"))
 				tempAddress = "http://"+ tempAddress;
 			if(tempAddress.StartsWith("http://"))
-				Process.Start(tempAddress);
+			{
+				// under Mono the desktop's xdg-open opens it
+				if(Type.GetType("Mono.Runtime") != null)
+					Process.Start("xdg-open", tempAddress);
+				else
+					Process.Start(tempAddress);
+			}
 		}
 		#endregion
 

@@ -557,8 +557,11 @@ namespace WinStart
 
             if ((link.StartsWith("http://") || link.StartsWith("https://")))
             {
-                // it's a valid web site URL
-                System.Diagnostics.Process.Start(link);
+                // it's a valid web site URL; under Mono the desktop's xdg-open opens it
+                if (Type.GetType("Mono.Runtime") != null)
+                    System.Diagnostics.Process.Start("xdg-open", link);
+                else
+                    System.Diagnostics.Process.Start(link);
             }
         }
         private void linkLabelEmail_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)

@@ -178,7 +178,13 @@ namespace WinStart
 			if (!text.StartsWith("http://"))
 				text="http://"+text;
 			if (text.StartsWith("http://"))
-				System.Diagnostics.Process.Start(text);
+			{
+				// under Mono the desktop's xdg-open opens it
+				if (Type.GetType("Mono.Runtime") != null)
+					System.Diagnostics.Process.Start("xdg-open", text);
+				else
+					System.Diagnostics.Process.Start(text);
+			}
 		}
 	}
 }

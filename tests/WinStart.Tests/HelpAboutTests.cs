@@ -59,5 +59,39 @@ namespace WinStart.Tests
                 });
             });
         }
+
+        [Fact]
+        public void WebAddressesOpenInTheBrowserAndLeaveTheWindowsOpen()
+        {
+            string log = Path.GetTempFileName();
+            Environment.SetEnvironmentVariable("BROWSER_LOG", log);
+            Ui.Run(() =>
+            {
+                Form1 form = new Form1();
+                form.Show();
+                Ui.Answering(Ui.Get<ToolStripMenuItem>(form, "aboutToolStripMenuItem").PerformClick, about =>
+                {
+                    Click(Ui.Get<LinkLabel>(about, "linkLblWeb"));
+                    Assert.True(about.Visible);
+                    about.Close();
+                });
+                Assert.True(form.Visible);
+            });
+            Ui.Run(() =>
+            {
+                Form1 form = new Form1();
+                form.Show();
+                Click(Ui.Get<LinkLabel>(form, "linkLabelWeb"));
+                Assert.True(form.Visible);
+            }, branded: true);
+            string[] opened = null;
+            for (int i = 0; i < 50 && (opened = File.ReadAllLines(log)).Length < 2; i++) Thread.Sleep(100);
+            Assert.Equal(new[] { "http://www.northwind-drives.example", "http://www.northwind-drives.example" }, opened);
+        }
+
+        static void Click(LinkLabel link)
+        {
+            Ui.Call(link, "OnLinkClicked", new LinkLabelLinkClickedEventArgs(link.Links[0]));
+        }
     }
 }
