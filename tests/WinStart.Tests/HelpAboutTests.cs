@@ -23,13 +23,11 @@ namespace WinStart.Tests
                 Form1 form = new Form1();
                 ToolStripMenuItem help = Ui.Get<ToolStripMenuItem>(form, "helpTopicsToolStripMenuItem");
                 help.PerformClick();
-                for (int i = 0; i < 50 && File.ReadAllLines(log).Length < 1; i++) Thread.Sleep(100);
+                Lines(log, 1);
                 Options.SetSetting(WinStartSetting.Language, "fr-FR");
                 help.PerformClick();
             });
-            string[] opened = null;
-            for (int i = 0; i < 50 && (opened = File.ReadAllLines(log)).Length < 2; i++) Thread.Sleep(100);
-            Assert.Equal(new[] { Path.Combine(Ui.Bin, "help", "winstart-en.chm"), Path.Combine(Ui.Bin, "help", "winstart-fr.chm") }, opened);
+            Assert.Equal(new[] { Path.Combine(Ui.Bin, "help", "winstart-en.chm"), Path.Combine(Ui.Bin, "help", "winstart-fr.chm") }, Lines(log, 2));
         }
 
         [Fact]
@@ -84,9 +82,15 @@ namespace WinStart.Tests
                 Click(Ui.Get<LinkLabel>(form, "linkLabelWeb"));
                 Assert.True(form.Visible);
             }, branded: true);
-            string[] opened = null;
-            for (int i = 0; i < 50 && (opened = File.ReadAllLines(log)).Length < 2; i++) Thread.Sleep(100);
-            Assert.Equal(new[] { "http://www.northwind-drives.example", "http://www.northwind-drives.example" }, opened);
+            Assert.Equal(new[] { "http://www.northwind-drives.example", "http://www.northwind-drives.example" }, Lines(log, 2));
+        }
+
+        // The lines of the log once it holds count of them, or after 5 s.
+        static string[] Lines(string log, int count)
+        {
+            string[] lines = null;
+            for (int i = 0; i < 50 && (lines = File.ReadAllLines(log)).Length < count; i++) Thread.Sleep(100);
+            return lines;
         }
 
         static void Click(LinkLabel link)
