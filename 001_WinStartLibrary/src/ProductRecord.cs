@@ -215,6 +215,7 @@ namespace WinStartLibrary
 		//===========================================
 		{
 			this.languageCulture = culture;
+			this.distributors = new List<string>();
 		}//end of LanguageRecord constructor
         
 		//================================================

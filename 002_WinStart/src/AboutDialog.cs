@@ -205,9 +205,9 @@ namespace WinStart
 		private void linkLblWeb_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
 		{
 			string tempAddress = linkLblWeb.Text;
-			if(!tempAddress.StartsWith("http://"))
+			if(!tempAddress.StartsWith("http://") && !tempAddress.StartsWith("https://"))
 				tempAddress = "http://"+ tempAddress;
-			if(tempAddress.StartsWith("http://"))
+			if(tempAddress.StartsWith("http://") || tempAddress.StartsWith("https://"))
 			{
 				// under Mono the desktop's xdg-open opens it
 				if(Type.GetType("Mono.Runtime") != null)

@@ -151,6 +151,7 @@ namespace WinStart
             this.product = selectedProduct;
             this.distributor = activeDistributor;
             selectModelApplicationName = null;
+            maxFLCApplicationName = null;
             foreach (ModelRecord model in this.product.ModelList)
             {
                 this.cmbBxStarterModel.Items.Add(model.ModelName);
@@ -971,11 +972,6 @@ namespace WinStart
             double flcFactor = record.adjust_ratio;
             double startCurrent = (double)startCurrentPercent;
             double startRatio = startCurrent / 100.0;
-            double runTime = (3600 / startsPerHour) - startTime - stopTime - flcOffTime;
-            if (runTime < 1.0)
-            {
-                runTime = 0.0;
-            }
             bool flag = false;
             double cycleTime = stopTime + startTime;
             double totalCycleTime = cycleTime * flcFreq;
@@ -986,7 +982,7 @@ namespace WinStart
             if (((3600.0 - totalCycleTime) <= flcFreq) || flag)
             {
                 WinStartMessage.ShowWarning(FileManager.GetString("dlg_invalid_params") + Environment.NewLine + FileManager.GetString("dlg_starts_perhour_change"));
-                startsPerHour = -1 - ((int)(-3600.0 / cycleTime));
+                startsPerHour = Math.Max(1, -1 - ((int)(-3600.0 / cycleTime)));
                 this.txtBxStartsPerHr.Text = startsPerHour.ToString();
             }
             flcFreq = (double)startsPerHour;
@@ -1009,6 +1005,11 @@ namespace WinStart
                     this.txtBxDutyCycle.Text = flcOffPercent.ToString();
                     flcOffTime = this.flcCalculator.CalculateOffTime(flcOffPercent, flcFreq);
                 }
+            }
+            double runTime = (3600 / startsPerHour) - startTime - stopTime - flcOffTime;
+            if (runTime < 1.0)
+            {
+                runTime = 0.0;
             }
             this.flcCalculator.StartFrequency = flcFreq;
             this.flcCalculator.AmbientTemp = ambientTemp;
@@ -2274,6 +2275,7 @@ namespace WinStart
             if (this.watcher != null)
             {
                 this.watcher.Changed -= new FileSystemEventHandler(this.WizardPrmChanged);
+                this.watcher.Dispose();
             }
             this.watcher = null;
         }

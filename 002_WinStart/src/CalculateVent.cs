@@ -57,6 +57,7 @@ namespace WinStart
             }
 
             VentDlg.ShowDialog();
+            VentDlg.Dispose();
         }
         #endregion
 

@@ -76,6 +76,7 @@ namespace WinStart
 
                 //Initialize Splash
                 System.Threading.Thread.Sleep(500);
+                while (Splash == null) System.Threading.Thread.Sleep(50);    // the splash thread has not made it yet
                 if ((Splash != null))
                 {
                     Splash.ProgressRate = 100;
@@ -439,7 +440,7 @@ namespace WinStart
                 foreach (string fle in Folder)
                 {
                     // Try to find perfect match
-                    if (fle.Contains(cult.Name))
+                    if (Path.GetFileName(fle).Contains("-" + cult.Name))
                     {
                         helpFile = fle;
                     }
@@ -450,7 +451,7 @@ namespace WinStart
                     foreach (string fle in Folder)
                     {
                         // Try to find low-level language...
-                        if (fle.Contains(cult.TwoLetterISOLanguageName))
+                        if (Path.GetFileName(fle).Contains("-" + cult.TwoLetterISOLanguageName))
                         {
                             helpFile = fle;
                         }
@@ -483,6 +484,7 @@ namespace WinStart
                 TransparentAboutDialog dlg = new TransparentAboutDialog(ddata);
                 dlg.TopMost = true;
                 dlg.ShowDialog();
+                dlg.Dispose();
             }
             else
             {
@@ -496,6 +498,7 @@ namespace WinStart
                     dlg = new AboutDialog(ddata.DistributorName);
                 }
                 dlg.ShowDialog();
+                dlg.Dispose();
             }
         }
         private void BuildMenuStrip(string[] ProductNames)
@@ -678,6 +681,7 @@ namespace WinStart
 
             CalcSelectDlg = new CalcSelectDialog(ProductMngr.GetProduct(btn_name), FileMngr.DistributorData);
             CalcSelectDlg.ShowDialog();
+            CalcSelectDlg.Dispose();
         }
         private void ShowSplash()
         {
@@ -690,7 +694,7 @@ namespace WinStart
 
             if (Splash != null)
             {
-                Splash.CloseSplash();
+                Splash.Invoke(new MethodInvoker(Splash.CloseSplash));    // on the splash's own thread
             }
             // Bringing the form to the front increases focus
             // you then have to push it to the back to restore stacking order
@@ -706,6 +710,7 @@ namespace WinStart
             {
                 this.SetApplicationText();
             }
+            optionsform.Dispose();
         }
 
         private void SetApplicationText()

@@ -67,7 +67,7 @@ public class ModelFinder
         if ((3600 - totalTime) <= this.startsPerHour || resetDutyCycle)
         {
             WinStart.WinStartMessage.ShowWarning(WinStart.FileManager.GetString("dlg_invalid_params") + System.Environment.NewLine + WinStart.FileManager.GetString("dlg_starts_perhour_change"));
-            this.startsPerHour = (3600 / (this.stopTime + this.startTime)) - 1;
+            this.startsPerHour = Math.Max(1, (3600 / (this.stopTime + this.startTime)) - 1);
             calculator.StartFrequency = this.startsPerHour;
         }
 

@@ -202,7 +202,7 @@ namespace WinStart
 		{
 			// Relies on the shared ordering: selecting the third item stores
 			// languageCultures[2].Name.
-			if (comboBxLanguage.SelectedIndex<languageCultures.Count)
+			if (comboBxLanguage.SelectedIndex>=0 && comboBxLanguage.SelectedIndex<languageCultures.Count)
 				Options.SetSetting(WinStartSetting.Language,languageCultures[comboBxLanguage.SelectedIndex].Name);
 		}
 	}

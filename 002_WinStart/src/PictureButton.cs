@@ -87,7 +87,7 @@ namespace WinStart
 			MouseOver=true;
 			Invalidate();
 			
-			base.OnMouseHover(e);
+			base.OnMouseEnter(e);
 		}
 
 		protected override void OnMouseLeave(EventArgs e)

@@ -8,6 +8,7 @@ namespace WinStart
     class PrintManager
     {
         public string PrintText;
+        private StringReader strReader;    // the text still to print, kept from page to page
 
         public PrintManager()
         {
@@ -15,6 +16,7 @@ namespace WinStart
         public void PrintPage(string DocumentName, string TextToPrint)
         {
             PrintText = TextToPrint;
+            strReader = new StringReader(PrintText);
             PrintDocument printDoc = new PrintDocument();
             printDoc.PrintPage += new PrintPageEventHandler(this.PrintHandler);
             printDoc.DocumentName = DocumentName;
@@ -44,7 +46,6 @@ namespace WinStart
 
             float leftMargin = ev.MarginBounds.Left;     
             float topMargin = ev.MarginBounds.Top;
-            StringReader strReader = new StringReader(PrintText);
             string textLine;
             float yPos;
             double linesPerPage = ev.MarginBounds.Height / printFont.GetHeight(ev.Graphics);
@@ -58,6 +59,10 @@ namespace WinStart
                    leftMargin, yPos , format);
                 count++;
             }
+            ev.HasMorePages = strReader.Peek() != -1;
+            if (!ev.HasMorePages) strReader.Dispose();
+            printFont.Dispose();
+            format.Dispose();
             return;
         }
 

@@ -102,7 +102,7 @@ namespace WinStart
         {
             get 
             {
-                if (ConfigFileMngr.DistributorData != null)
+                if (ConfigFileMngr != null && ConfigFileMngr.DistributorData != null)
                     return ConfigFileMngr.DistributorData;
                 return null;
             }

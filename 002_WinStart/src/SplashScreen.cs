@@ -213,12 +213,14 @@ namespace WinStart
 				Color c1=(Color)System.Drawing.Color.FromArgb(128,128,128);
 				LinearGradientBrush b1=new LinearGradientBrush(r1,c1,c2,LinearGradientMode.ForwardDiagonal);
 				g.FillRectangle(b1,r1);
+				b1.Dispose();
 			}
 
 			//Check status point
 			Font drawFont = new Font("Gill Sans MT", 15, FontStyle.Regular, GraphicsUnit.Pixel);
 			PointF startPoint =new Point(126,230);
 			g.DrawString(statusTxt, drawFont, Brushes.Black, startPoint);
+			drawFont.Dispose();
 
 			//store and clean up
 			Bitmap tmpBitmap=bmpScreen;

@@ -139,6 +139,7 @@ namespace WinStart
 					0, 
 					0, 
 					this.Size);
+				g.Dispose();
 			}
 			
 			// The captured backdrop must go first so that the image's alpha blends over it.
@@ -175,9 +176,9 @@ namespace WinStart
 		{	
 			string text=LinkWeb.Text;
 			TopMost=false;
-			if (!text.StartsWith("http://"))
+			if (!text.StartsWith("http://") && !text.StartsWith("https://"))
 				text="http://"+text;
-			if (text.StartsWith("http://"))
+			if (text.StartsWith("http://") || text.StartsWith("https://"))
 			{
 				// under Mono the desktop's xdg-open opens it
 				if (Type.GetType("Mono.Runtime") != null)

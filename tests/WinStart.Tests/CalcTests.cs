@@ -82,6 +82,13 @@ namespace WinStart.Tests
                              messages.Select(m => m.Replace(Environment.NewLine, "\n")));
                 Assert.Equal("59", Text(dialog, "txtBxStartsPerHr"));
                 Assert.Equal("98", Text(dialog, "txtBxDutyCycle"));
+
+                Enter(dialog, "txtBxStartCurrent", "600");
+                Enter(dialog, "txtBxAmbTemp", "60");                                      // a result below the model's 72 A
+                Assert.Single(Enter(dialog, "txtBxStartTime", "119"));                  // starts per hour: 29
+                string corrected = Text(dialog, "lblInlineFLCResult");
+                Enter(dialog, "txtBxStartsPerHr", "29");
+                Assert.Equal(Text(dialog, "lblInlineFLCResult"), corrected);         // the run time too is that of the corrected entries
             });
         }
 
@@ -160,6 +167,13 @@ namespace WinStart.Tests
                 string printed = Ui.PrintedText(start);
                 Assert.Contains("Starter model: CS-23", printed);
                 Assert.Contains("In-line max FLC: 23.0 A", printed);
+
+                start = DateTime.Now.AddSeconds(1);
+                object manager = Activator.CreateInstance(typeof(Form1).Assembly.GetType("WinStart.PrintManager"));
+                string text = string.Join("\n", Enumerable.Range(1, 150).Select(i => "Line " + i));  // more than a page
+                Ui.Answering(() => Ui.Call(manager, "PrintPage", "WinStart", text), print => Ui.Click(print, "OK"));
+                printed = Ui.PrintedText(start);
+                Assert.Contains("Line 150", printed);
             });
         }
 

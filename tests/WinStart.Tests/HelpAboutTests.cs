@@ -26,8 +26,18 @@ namespace WinStart.Tests
                 Lines(log, 1);
                 Options.SetSetting(WinStartSetting.Language, "fr-FR");
                 help.PerformClick();
+                Lines(log, 2);
+                // No Spanish file, though the exe's path (tests/) holds "es", and no English one to fall back to: none opens
+                string english = Path.Combine(Ui.Bin, "help", "winstart-en.chm");
+                File.Move(english, english + ".away");
+                try
+                {
+                    Options.SetSetting(WinStartSetting.Language, "es-ES");
+                    help.PerformClick();
+                }
+                finally { File.Move(english + ".away", english); }
             });
-            Assert.Equal(new[] { Path.Combine(Ui.Bin, "help", "winstart-en.chm"), Path.Combine(Ui.Bin, "help", "winstart-fr.chm") }, Lines(log, 2));
+            Assert.Equal(new[] { Path.Combine(Ui.Bin, "help", "winstart-en.chm"), Path.Combine(Ui.Bin, "help", "winstart-fr.chm") }, Lines(log, 3));
         }
 
         [Fact]

@@ -48,6 +48,17 @@ namespace WinStart.Tests
 
                 Ui.Answering(language.PerformClick, dialog =>
                 {
+                    ComboBox languages = Ui.Get<ComboBox>(dialog, "comboBxLanguage");    // the user types a name that no item has
+                    System.Drawing.Point at = languages.PointToScreen(new System.Drawing.Point(20, languages.Height / 2));
+                    System.Diagnostics.Process.Start("xdotool", "windowfocus " + dialog.Handle + " mousemove " + at.X + " " + at.Y + " click 1 key ctrl+a type Klingon").WaitForExit();
+                    for (int i = 0; i < 20; i++, System.Threading.Thread.Sleep(50)) Application.DoEvents();
+                    Assert.Equal("Klingon", languages.Text);
+                    Ui.Get<Button>(dialog, "btnOk").PerformClick();
+                });
+                Assert.Equal("en-GB", Options.GetSetting(WinStartSetting.Language));
+
+                Ui.Answering(language.PerformClick, dialog =>
+                {
                     Ui.Get<ComboBox>(dialog, "comboBxLanguage").SelectedIndex = 1;
                     Ui.Get<Button>(dialog, "btnOk").PerformClick();
                 });
