@@ -5,7 +5,7 @@ set -e
 cd "$(dirname "$0")"
 root=$(pwd)
 dotnet build WinStart.sln -nologo -v q
-out=002_WinStart/bin/Debug/net48
+out=WinStart/bin/Debug/net48
 mono stubs/DatabaseWriter/bin/Debug/net48/DatabaseWriter.exe "$out" "$@"
 cd "$out"
 PATH="$root/stubs/Browser:$PATH" MONO_IOMAP=all MONO_HELP_VIEWER="$root/stubs/HelpViewer/help-viewer" exec mono WinStart.exe
