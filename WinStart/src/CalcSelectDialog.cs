@@ -959,59 +959,59 @@ namespace WinStart
                 this.MaxFLCBypassCheckBoxEnabled = true;
             }
             int startsPerHour = int.Parse(this.txtBxStartsPerHr.Text);
-            int flcOffPercent = int.Parse(this.txtBxDutyCycle.Text);
+            int dutyCycle = int.Parse(this.txtBxDutyCycle.Text);
             int startCurrentPercent = int.Parse(this.txtBxStartCurrent.Text);
             double ambientTemp = double.Parse(this.txtBxAmbTemp.Text);
             double startTime = double.Parse(this.txtBxStartTime.Text);
             double altitude = double.Parse(this.txtBxAltitude.Text);
             this.flcCalculator.Altitude = altitude;
             double stopTime = double.Parse(this.txtBxStopTime.Text);
-            double svPjFactor = record.rthha;
-            double flcFreq = (double)startsPerHour;
-            double flcOffTime = this.flcCalculator.CalculateOffTime(flcOffPercent, flcFreq);
-            double flcFactor = record.adjust_ratio;
+            double rthha = record.rthha;
+            double startFrequency = (double)startsPerHour;
+            double offTime = this.flcCalculator.CalculateOffTime(dutyCycle, startFrequency);
+            double adjustRatio = record.adjust_ratio;
             double startCurrent = (double)startCurrentPercent;
             double startRatio = startCurrent / 100.0;
-            bool flag = false;
+            bool tooManyStarts = false;
             double cycleTime = stopTime + startTime;
-            double totalCycleTime = cycleTime * flcFreq;
+            double totalCycleTime = cycleTime * startFrequency;
             if (totalCycleTime >= 3600.0)
             {
-                flag = true;
+                tooManyStarts = true;
             }
-            if (((3600.0 - totalCycleTime) <= flcFreq) || flag)
+            if (((3600.0 - totalCycleTime) <= startFrequency) || tooManyStarts)
             {
                 WinStartMessage.ShowWarning(FileManager.GetString("dlg_invalid_params") + Environment.NewLine + FileManager.GetString("dlg_starts_perhour_change"));
                 startsPerHour = Math.Max(1, -1 - ((int)(-3600.0 / cycleTime)));
                 this.txtBxStartsPerHr.Text = startsPerHour.ToString();
             }
-            flcFreq = (double)startsPerHour;
-            flcOffTime = this.flcCalculator.CalculateOffTime(flcOffPercent, flcFreq);
+            startFrequency = (double)startsPerHour;
+            offTime = this.flcCalculator.CalculateOffTime(dutyCycle, startFrequency);
             double period = 3600 / startsPerHour;
-            double flcOnTime = period - cycleTime;
-            if (flcOffTime > flcOnTime)
+            double maxOffTime = period - cycleTime;
+            if (offTime > maxOffTime)
             {
                 WinStartMessage.ShowWarning(FileManager.GetString("dlg_invalid_params") + Environment.NewLine + FileManager.GetString("dlg_duty_cycle_change"));
-                flcOffPercent = (int)(((period - ((int)(period - startTime - stopTime))) * 100.0) / period);
-                if (flcOffPercent >= 100)
+                dutyCycle = (int)(((period - ((int)(period - startTime - stopTime))) * 100.0) / period);
+                if (dutyCycle >= 100)
                 {
-                    flcOffPercent = 99;
+                    dutyCycle = 99;
                 }
-                this.txtBxDutyCycle.Text = flcOffPercent.ToString();
-                flcOffTime = this.flcCalculator.CalculateOffTime(flcOffPercent, flcFreq);
-                if ((flcOffTime > flcOnTime) && (flcOffPercent < 99))
+                this.txtBxDutyCycle.Text = dutyCycle.ToString();
+                offTime = this.flcCalculator.CalculateOffTime(dutyCycle, startFrequency);
+                if ((offTime > maxOffTime) && (dutyCycle < 99))
                 {
-                    flcOffPercent++;
-                    this.txtBxDutyCycle.Text = flcOffPercent.ToString();
-                    flcOffTime = this.flcCalculator.CalculateOffTime(flcOffPercent, flcFreq);
+                    dutyCycle++;
+                    this.txtBxDutyCycle.Text = dutyCycle.ToString();
+                    offTime = this.flcCalculator.CalculateOffTime(dutyCycle, startFrequency);
                 }
             }
-            double runTime = (3600 / startsPerHour) - startTime - stopTime - flcOffTime;
+            double runTime = (3600 / startsPerHour) - startTime - stopTime - offTime;
             if (runTime < 1.0)
             {
                 runTime = 0.0;
             }
-            this.flcCalculator.StartFrequency = flcFreq;
+            this.flcCalculator.StartFrequency = startFrequency;
             this.flcCalculator.AmbientTemp = ambientTemp;
             this.flcCalculator.Altitude = altitude;
             this.flcCalculator.Bypassed = this.maxFLCStarterBypassed;
@@ -1019,9 +1019,9 @@ namespace WinStart
             this.flcCalculator.StartRatio = startRatio;
             this.flcCalculator.StartTime = startTime;
             this.flcCalculator.StopTime = stopTime;
-            this.flcCalculator.OffTime = flcOffTime;
+            this.flcCalculator.OffTime = offTime;
             this.flcCalculator.RunTime = runTime;
-            double maxFlc = this.flcCalculator.calc_max_flc(0.0, record.vto, record.rt, record.rthjc, record.rthch, record.av_current, record.rms_current, svPjFactor, record.mass, record.tj, record.max_current, true, flcFactor);
+            double maxFlc = this.flcCalculator.calc_max_flc(0.0, record.vto, record.rt, record.rthjc, record.rthch, record.av_current, record.rms_current, rthha, record.mass, record.tj, record.max_current, true, adjustRatio);
             if (this.chkBxInsideDelta.Checked && record.SixWire)
             {
                 this.lblInlineFLCResult.Text = "N/A";
@@ -1734,11 +1734,11 @@ namespace WinStart
 
         private void txtBxStartsPerHr_Validating(object sender, CancelEventArgs e)
         {
-            bool flag = this.ValidateNumericText(this.txtBxStartsPerHr.Text);
+            bool isNumeric = this.ValidateNumericText(this.txtBxStartsPerHr.Text);
             DialogValuesRecord maxFLCDialogValues = this.product.MaxFLCDialogValues;
             int min = maxFLCDialogValues.StartsPerHour.Min;
             int max = maxFLCDialogValues.StartsPerHour.Max;
-            if (flag)
+            if (isNumeric)
             {
                 int value = int.Parse(this.txtBxStartsPerHr.Text);
                 if ((value >= min) && (value <= max))
@@ -1758,12 +1758,12 @@ namespace WinStart
 
         private void txtBxStartCurrent_Validating(object sender, CancelEventArgs e)
         {
-            bool flag = this.ValidateNumericText(this.txtBxStartCurrent.Text);
+            bool isNumeric = this.ValidateNumericText(this.txtBxStartCurrent.Text);
             DialogValuesRecord maxFLCDialogValues = this.product.MaxFLCDialogValues;
             int min = maxFLCDialogValues.StartCurrent.Min;
             int max = maxFLCDialogValues.StartCurrent.Max;
             this.checkModelStartCrrntApplication_maxflc = true;
-            if (flag)
+            if (isNumeric)
             {
                 int value = int.Parse(this.txtBxStartCurrent.Text);
                 if ((value >= min) && (value <= max))
@@ -1784,12 +1784,12 @@ namespace WinStart
 
         private void txtBxStartTime_Validating(object sender, CancelEventArgs e)
         {
-            bool flag = this.ValidateNumericText(this.txtBxStartTime.Text);
+            bool isNumeric = this.ValidateNumericText(this.txtBxStartTime.Text);
             DialogValuesRecord maxFLCDialogValues = this.product.MaxFLCDialogValues;
             int min = maxFLCDialogValues.StartTime.Min;
             int max = maxFLCDialogValues.StartTime.Max;
             this.checkModelStartTimeApplication_maxflc = true;
-            if (flag)
+            if (isNumeric)
             {
                 int value = int.Parse(this.txtBxStartTime.Text);
                 if ((value >= min) && (value <= max))
@@ -1810,11 +1810,11 @@ namespace WinStart
 
         private void txtBxDC_Validating(object sender, CancelEventArgs e)
         {
-            bool flag = this.ValidateNumericText(this.txtBxDutyCycle.Text);
+            bool isNumeric = this.ValidateNumericText(this.txtBxDutyCycle.Text);
             DialogValuesRecord maxFLCDialogValues = this.product.MaxFLCDialogValues;
             int min = maxFLCDialogValues.DutyCycle.Min;
             int max = maxFLCDialogValues.DutyCycle.Max;
-            if (flag)
+            if (isNumeric)
             {
                 int value = int.Parse(this.txtBxDutyCycle.Text);
                 if ((value >= min) && (value <= max))
@@ -1834,12 +1834,12 @@ namespace WinStart
 
         private void txtBxStopTime_Validating(object sender, CancelEventArgs e)
         {
-            bool flag = this.ValidateNumericText(this.txtBxStopTime.Text);
+            bool isNumeric = this.ValidateNumericText(this.txtBxStopTime.Text);
             DialogValuesRecord maxFLCDialogValues = this.product.MaxFLCDialogValues;
             int min = maxFLCDialogValues.StopTime.Min;
             int max = maxFLCDialogValues.StopTime.Max;
             this.checkModelStopTimeApplication_maxflc = true;
-            if (flag)
+            if (isNumeric)
             {
                 int value = int.Parse(this.txtBxStopTime.Text);
                 if ((value >= min) && (value <= max))
@@ -1860,11 +1860,11 @@ namespace WinStart
 
         private void txtBxAltitude_Validating(object sender, CancelEventArgs e)
         {
-            bool flag = this.ValidateNumericText(this.txtBxAltitude.Text);
+            bool isNumeric = this.ValidateNumericText(this.txtBxAltitude.Text);
             DialogValuesRecord maxFLCDialogValues = this.product.MaxFLCDialogValues;
             int min = maxFLCDialogValues.Altitude.Min;
             int max = maxFLCDialogValues.Altitude.Max;
-            if (flag)
+            if (isNumeric)
             {
                 int value = int.Parse(this.txtBxAltitude.Text);
                 if ((value >= min) && (value <= max))
@@ -1884,11 +1884,11 @@ namespace WinStart
 
         private void txtBxAmbTemp_Validating(object sender, CancelEventArgs e)
         {
-            bool flag = this.ValidateNumericText(this.txtBxAmbTemp.Text);
+            bool isNumeric = this.ValidateNumericText(this.txtBxAmbTemp.Text);
             DialogValuesRecord maxFLCDialogValues = this.product.MaxFLCDialogValues;
             int min = maxFLCDialogValues.AmbientTemp.Min;
             int max = maxFLCDialogValues.AmbientTemp.Max;
-            if (flag)
+            if (isNumeric)
             {
                 int value = int.Parse(this.txtBxAmbTemp.Text);
                 if ((value >= min) && (value <= max))
@@ -1930,11 +1930,11 @@ namespace WinStart
 
         private void txtBxModelFLC_Validating(object sender, CancelEventArgs e)
         {
-            bool flag = this.ValidateNumericText(this.txtBxModelFLC.Text);
+            bool isNumeric = this.ValidateNumericText(this.txtBxModelFLC.Text);
             DialogValuesRecord selectModelDialogValues = this.product.SelectModelDialogValues;
             int min = selectModelDialogValues.MotorFLC.Min;
             int max = selectModelDialogValues.MotorFLC.Max;
-            if (flag)
+            if (isNumeric)
             {
                 NumberFormatInfo provider = new NumberFormatInfo();
                 provider.NumberDecimalSeparator = GetDecimalSeparator();
@@ -1960,12 +1960,12 @@ namespace WinStart
 
         private void txtBxModelStrtCrrnt_Validating(object sender, CancelEventArgs e)
         {
-            bool flag = this.ValidateNumericText(this.txtBxModelStartCrrnt.Text);
+            bool isNumeric = this.ValidateNumericText(this.txtBxModelStartCrrnt.Text);
             DialogValuesRecord selectModelDialogValues = this.product.SelectModelDialogValues;
             int min = selectModelDialogValues.StartCurrent.Min;
             int max = selectModelDialogValues.StartCurrent.Max;
             this.checkModelStartCrrntApplication = true;
-            if (flag)
+            if (isNumeric)
             {
                 int value = int.Parse(this.txtBxModelStartCrrnt.Text);
                 if ((value >= min) && (value <= max))
@@ -1989,11 +1989,11 @@ namespace WinStart
 
         private void txtBxModelStrtsPerHr_Validating(object sender, CancelEventArgs e)
         {
-            bool flag = this.ValidateNumericText(this.txtBxModelStartsPerHr.Text);
+            bool isNumeric = this.ValidateNumericText(this.txtBxModelStartsPerHr.Text);
             DialogValuesRecord selectModelDialogValues = this.product.SelectModelDialogValues;
             int min = selectModelDialogValues.StartsPerHour.Min;
             int max = selectModelDialogValues.StartsPerHour.Max;
-            if (flag)
+            if (isNumeric)
             {
                 int value = int.Parse(this.txtBxModelStartsPerHr.Text);
                 if ((value >= min) && (value <= max))
@@ -2016,12 +2016,12 @@ namespace WinStart
 
         private void txtBxModelStartTime_Validating(object sender, CancelEventArgs e)
         {
-            bool flag = this.ValidateNumericText(this.txtBxModelStartTime.Text);
+            bool isNumeric = this.ValidateNumericText(this.txtBxModelStartTime.Text);
             DialogValuesRecord selectModelDialogValues = this.product.SelectModelDialogValues;
             int min = selectModelDialogValues.StartTime.Min;
             int max = selectModelDialogValues.StartTime.Max;
             this.checkModelStartTimeApplication = true;
-            if (flag)
+            if (isNumeric)
             {
                 int value = int.Parse(this.txtBxModelStartTime.Text);
                 if ((value >= min) && (value <= max))
@@ -2045,11 +2045,11 @@ namespace WinStart
 
         private void txtBxModelDC_Validating(object sender, CancelEventArgs e)
         {
-            bool flag = this.ValidateNumericText(this.txtBxModelDC.Text);
+            bool isNumeric = this.ValidateNumericText(this.txtBxModelDC.Text);
             DialogValuesRecord selectModelDialogValues = this.product.SelectModelDialogValues;
             int min = selectModelDialogValues.DutyCycle.Min;
             int max = selectModelDialogValues.DutyCycle.Max;
-            if (flag)
+            if (isNumeric)
             {
                 int value = int.Parse(this.txtBxModelDC.Text);
                 if ((value >= min) && (value <= max))
@@ -2072,12 +2072,12 @@ namespace WinStart
 
         private void txtBxModelStopTime_Validating(object sender, CancelEventArgs e)
         {
-            bool flag = this.ValidateNumericText(this.txtBxModelStopTime.Text);
+            bool isNumeric = this.ValidateNumericText(this.txtBxModelStopTime.Text);
             DialogValuesRecord selectModelDialogValues = this.product.SelectModelDialogValues;
             int min = selectModelDialogValues.StopTime.Min;
             int max = selectModelDialogValues.StopTime.Max;
             this.checkModelStopTimeApplication = true;
-            if (flag)
+            if (isNumeric)
             {
                 int value = int.Parse(this.txtBxModelStopTime.Text);
                 if ((value >= min) && (value <= max))
@@ -2103,11 +2103,11 @@ namespace WinStart
 
         private void txtBxModelAltitude_Validating(object sender, CancelEventArgs e)
         {
-            bool flag = this.ValidateNumericText(this.txtBxModelAltitude.Text);
+            bool isNumeric = this.ValidateNumericText(this.txtBxModelAltitude.Text);
             DialogValuesRecord selectModelDialogValues = this.product.SelectModelDialogValues;
             int min = selectModelDialogValues.Altitude.Min;
             int max = selectModelDialogValues.Altitude.Max;
-            if (flag)
+            if (isNumeric)
             {
                 int value = int.Parse(this.txtBxModelAltitude.Text);
                 if ((value >= min) && (value <= max))
@@ -2130,11 +2130,11 @@ namespace WinStart
 
         private void txtBxModelAmbTemp_Validating(object sender, CancelEventArgs e)
         {
-            bool flag = this.ValidateNumericText(this.txtBxModelAmbientTemp.Text);
+            bool isNumeric = this.ValidateNumericText(this.txtBxModelAmbientTemp.Text);
             DialogValuesRecord selectModelDialogValues = this.product.SelectModelDialogValues;
             int min = selectModelDialogValues.AmbientTemp.Min;
             int max = selectModelDialogValues.AmbientTemp.Max;
-            if (flag)
+            if (isNumeric)
             {
                 int value = int.Parse(this.txtBxModelAmbientTemp.Text);
                 if ((value >= min) && (value <= max))

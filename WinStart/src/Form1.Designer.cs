@@ -436,24 +436,24 @@ namespace WinStart
             {
                 var cult = Thread.CurrentThread.CurrentUICulture;
                 // Search for appropriate language file (<app-name>-<language>.chm)
-                var Folder = Directory.GetFiles(fullpath);
-                foreach (string fle in Folder)
+                var files = Directory.GetFiles(fullpath);
+                foreach (string file in files)
                 {
                     // Try to find perfect match
-                    if (Path.GetFileName(fle).Contains("-" + cult.Name))
+                    if (Path.GetFileName(file).Contains("-" + cult.Name))
                     {
-                        helpFile = fle;
+                        helpFile = file;
                     }
                 }
                 if (helpFile == null)
                 {
                     // Try to find default file...
-                    foreach (string fle in Folder)
+                    foreach (string file in files)
                     {
                         // Try to find low-level language...
-                        if (Path.GetFileName(fle).Contains("-" + cult.TwoLetterISOLanguageName))
+                        if (Path.GetFileName(file).Contains("-" + cult.TwoLetterISOLanguageName))
                         {
-                            helpFile = fle;
+                            helpFile = file;
                         }
                     }
                 }

@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using WinStartLibrary;
 
-using RecordsModel = WinStartLibrary;
 using StarterCalculations ;
 
 public class ModelFinder
@@ -20,14 +19,14 @@ public class ModelFinder
     private bool bypassed;
     private string powerText;
     private string ratingText;
-    private RecordsModel.ProductRecord selectedProduct;
+    private ProductRecord selectedProduct;
 
-    public ModelFinder(RecordsModel.ProductRecord product)
+    public ModelFinder(ProductRecord product)
     {
         this.selectedProduct = product;
     }
 
-    public RecordsModel.ModelRecord FindModel()
+    public ModelRecord FindModel()
     {
         bool isRequiredBypass = true;
         MaxFlcCalculator calculator = new MaxFlcCalculator();
@@ -57,14 +56,14 @@ public class ModelFinder
         calculator.StartTime = (double)this.startTime;
         calculator.StopTime = (double)this.stopTime;
         //Make sure the start, stop and pause times dont exceed total time
-        bool resetDutyCycle = false;
+        bool tooManyStarts = false;
         int totalTime = (this.stopTime + this.startTime) * this.startsPerHour;
         if (totalTime >= 3600)
         {
-            resetDutyCycle = true;
+            tooManyStarts = true;
         }
 
-        if ((3600 - totalTime) <= this.startsPerHour || resetDutyCycle)
+        if ((3600 - totalTime) <= this.startsPerHour || tooManyStarts)
         {
             WinStart.WinStartMessage.ShowWarning(WinStart.FileManager.GetString("dlg_invalid_params") + System.Environment.NewLine + WinStart.FileManager.GetString("dlg_starts_perhour_change"));
             this.startsPerHour = Math.Max(1, (3600 / (this.stopTime + this.startTime)) - 1);
@@ -274,7 +273,7 @@ public class ModelFinder
         this.offTime = (int)((3600 - (this.dutyCycle / 100.0) * 3600) / this.startsPerHour);
     }
     //Calculates the Max FLC by the selected RTH method used for the given model.
-    private double CalculateMaxFLC(RecordsModel.ModelRecord model, MaxFlcCalculator flcCalculator)
+    private double CalculateMaxFLC(ModelRecord model, MaxFlcCalculator flcCalculator)
     {
         return flcCalculator.calc_max_flc(0.0,model.vto, model.rt, model.rthjc, model.rthch, model.av_current,
                                  model.rms_current, model.rthha , model.mass, model.tj, model.max_current,

@@ -94,7 +94,7 @@ namespace WinStart
 			
 			//Create the progress bar timer
 			RefreshTimer = new Timer();
-			RefreshTimer.Tick += new EventHandler(RefeshTimer_Tick);
+			RefreshTimer.Tick += new EventHandler(RefreshTimer_Tick);
 			RefreshTimer.Interval=50;
 			RefreshTimer.Start();
 		}
@@ -138,7 +138,7 @@ namespace WinStart
 		}
 
 		
-		private void RefeshTimer_Tick(object sender, System.EventArgs e)
+		private void RefreshTimer_Tick(object sender, System.EventArgs e)
 		{
 			int tempOpacity;
 			

@@ -89,8 +89,8 @@ namespace WinStart
 
         public Keys ValidateKey
         {
-            get { return km; }
-            set { km = value; }
+            get { return validateKey; }
+            set { validateKey = value; }
         }
         #endregion
 
@@ -109,7 +109,7 @@ namespace WinStart
         private Button btnCopy;
         private Button btnPrint;
         private DistributorRecord distributor;
-        private Keys km;
+        private Keys validateKey;
         private Label lblCabinetWidth;
         private Label lblCabinetHeight;
         private Label lblCabinetDepth;
