@@ -304,10 +304,9 @@ namespace WinStart
 
         private void DisposeComponents()
         {
-            IContainer container = this.components;
-            if (container != null)
+            if (this.components != null)
             {
-                container.Dispose();
+                this.components.Dispose();
             }
         }
 
@@ -709,8 +708,7 @@ namespace WinStart
             this.modelFinder.StartsPerHour = productRecord.SelectModelDialogValues.StartsPerHour.Default;
             this.modelFinder.StopTime = productRecord.SelectModelDialogValues.StopTime.Default;
             this.modelFinder.FLC = productRecord.SelectModelDialogValues.MotorFLC.Default;
-            ModelFinder finder = this.modelFinder;
-            finder.OffTime = (int)(3600.0 - ((finder.DutyCycle / 100.0) * 3600.0)) / finder.StartsPerHour;
+            this.modelFinder.OffTime = (int)(3600.0 - ((this.modelFinder.DutyCycle / 100.0) * 3600.0)) / this.modelFinder.StartsPerHour;
             this.modelFinder.SixWire = false;
             if (this.bypassedModelAvailable)
             {
@@ -732,8 +730,7 @@ namespace WinStart
         {
             string result = distributor.DistributorName + " " + FileManager.GetString("clip_starter_selection") + "\n\n";
             result += FileManager.ApplicationName + ": " + FileManager.GetString("clip_version") + " " + distributor.ApplicationVersionString + "\n";
-            DateTime dateTime = DateTime.Now;
-            result += FileManager.GetString("clip_date_time") + ": " + DateTime.Now.ToLongDateString() + ", " + dateTime.ToShortTimeString() + "\n\n";
+            result += FileManager.GetString("clip_date_time") + ": " + DateTime.Now.ToLongDateString() + ", " + DateTime.Now.ToShortTimeString() + "\n\n";
             if (selectModelApplicationName != null)
             {
                 result += FileManager.GetString("clip_application") + ": " + selectModelApplicationName + "\n";
@@ -780,15 +777,12 @@ namespace WinStart
         {
             string result = distributor.DistributorName + " " + FileManager.GetString("clip_starter_selection") + "\n\n";
             result += FileManager.ApplicationName + ": " + FileManager.GetString("clip_version") + " " + distributor.ApplicationVersionString + "\n";
-            string modelName;
-            DateTime dateTime = DateTime.Now;
-            result += FileManager.GetString("clip_date_time") + ": " + DateTime.Now.ToLongDateString() + ", " + dateTime.ToShortTimeString() + "\n\n";
+            result += FileManager.GetString("clip_date_time") + ": " + DateTime.Now.ToLongDateString() + ", " + DateTime.Now.ToShortTimeString() + "\n\n";
             if (maxFLCApplicationName != null)
             {
                 result += FileManager.GetString("clip_application") + ": " + maxFLCApplicationName + "\n";
             }
-            double flcResult = this.flcCalculator.FLCResult;
-            result += FileManager.GetString("dlg_motor_flc") + ": " + flcResult.ToString("F1") + " " + FileManager.GetString("dlg_amperes") + "\n";
+            result += FileManager.GetString("dlg_motor_flc") + ": " + this.flcCalculator.FLCResult.ToString("F1") + " " + FileManager.GetString("dlg_amperes") + "\n";
             if (this.maxFLCStarterBypassed)
             {
                 result += FileManager.GetString("clip_connect_method") + ": " + FileManager.GetString("dlg_bypassed") + ", ";
@@ -815,8 +809,7 @@ namespace WinStart
             }
             result += FileManager.GetString("dlg_amb_temp") + ": " + this.txtBxAmbTemp.Text + " " + FileManager.GetString("dlg_degrees_c") + "\n";
             result += FileManager.GetString("dlg_altitude") + ": " + this.txtBxAltitude.Text + " " + FileManager.GetString("dlg_meters") + "\n\n";
-            modelName = this.product.ModelList[this.cmbBxStarterModel.SelectedIndex].ModelName;
-            result += FileManager.GetString("clip_starter_model") + ": " + modelName + "\n";
+            result += FileManager.GetString("clip_starter_model") + ": " + this.product.ModelList[this.cmbBxStarterModel.SelectedIndex].ModelName + "\n";
             result += FileManager.GetString("dlg_inline_max") + ": " + this.lblInlineFLCResult.Text + " " + FileManager.GetString("dlg_amperes") + "\n";
             result += FileManager.GetString("dlg_inside_delta_max") + ": " + this.lblInsideDeltaFLC.Text + " " + FileManager.GetString("dlg_amperes") + "\n";
             if (this.GetMaxFLCVoltageRangeText() != null)
@@ -966,11 +959,9 @@ namespace WinStart
             double altitude = double.Parse(this.txtBxAltitude.Text);
             this.flcCalculator.Altitude = altitude;
             double stopTime = double.Parse(this.txtBxStopTime.Text);
-            double rthha = record.rthha;
-            double startFrequency = (double)startsPerHour;
+            double startFrequency = startsPerHour;
             double offTime = this.flcCalculator.CalculateOffTime(dutyCycle, startFrequency);
-            double adjustRatio = record.adjust_ratio;
-            double startCurrent = (double)startCurrentPercent;
+            double startCurrent = startCurrentPercent;
             double startRatio = startCurrent / 100.0;
             bool tooManyStarts = false;
             double cycleTime = stopTime + startTime;
@@ -982,10 +973,10 @@ namespace WinStart
             if (((3600.0 - totalCycleTime) <= startFrequency) || tooManyStarts)
             {
                 WinStartMessage.ShowWarning(FileManager.GetString("dlg_invalid_params") + Environment.NewLine + FileManager.GetString("dlg_starts_perhour_change"));
-                startsPerHour = Math.Max(1, -1 - ((int)(-3600.0 / cycleTime)));
+                startsPerHour = Math.Max(1, (int)(3600.0 / cycleTime) - 1);
                 this.txtBxStartsPerHr.Text = startsPerHour.ToString();
             }
-            startFrequency = (double)startsPerHour;
+            startFrequency = startsPerHour;
             offTime = this.flcCalculator.CalculateOffTime(dutyCycle, startFrequency);
             double period = 3600 / startsPerHour;
             double maxOffTime = period - cycleTime;
@@ -1021,7 +1012,7 @@ namespace WinStart
             this.flcCalculator.StopTime = stopTime;
             this.flcCalculator.OffTime = offTime;
             this.flcCalculator.RunTime = runTime;
-            double maxFlc = this.flcCalculator.calc_max_flc(0.0, record.vto, record.rt, record.rthjc, record.rthch, record.av_current, record.rms_current, rthha, record.mass, record.tj, record.max_current, true, adjustRatio);
+            double maxFlc = this.flcCalculator.calc_max_flc(0.0, record.vto, record.rt, record.rthjc, record.rthch, record.av_current, record.rms_current, record.rthha, record.mass, record.tj, record.max_current, true, record.adjust_ratio);
             if (this.chkBxInsideDelta.Checked && record.SixWire)
             {
                 this.lblInlineFLCResult.Text = "N/A";
@@ -1036,8 +1027,7 @@ namespace WinStart
                 this.lblInsideDeltaFLC.Text = "N/A";
                 this.lblInlineFLCResult.Enabled = true;
                 this.lblInsideDeltaFLC.Enabled = false;
-                double inlineFlc = maxFlc;
-                this.lblInlineFLCResult.Text = inlineFlc.ToString("F1");
+                this.lblInlineFLCResult.Text = maxFlc.ToString("F1");
                 this.flcCalculator.SixWire = false;
             }
             this.lblIEC947Result.Text = this.flcCalculator.GetIECResult(maxFlc);
@@ -1053,8 +1043,7 @@ namespace WinStart
             this.modelFinder.DutyCycle = Convert.ToInt32(this.txtBxModelDC.Text);
             NumberFormatInfo provider = new NumberFormatInfo();
             provider.NumberDecimalSeparator = GetDecimalSeparator();
-            double flc = double.Parse(this.txtBxModelFLC.Text, provider) - 0.05;
-            this.modelFinder.FLC = flc;
+            this.modelFinder.FLC = double.Parse(this.txtBxModelFLC.Text, provider) - 0.05;
             this.modelFinder.StartCurrent = Convert.ToInt32(this.txtBxModelStartCrrnt.Text);
             this.modelFinder.StartsPerHour = Convert.ToInt32(this.txtBxModelStartsPerHr.Text);
             this.modelFinder.StartTime = Convert.ToInt32(this.txtBxModelStartTime.Text);
@@ -1070,10 +1059,8 @@ namespace WinStart
                 record = this.modelFinder.FindModel();
                 this.CheckModelResult(record);
             }
-            int startsPerHour = this.modelFinder.StartsPerHour;
-            this.txtBxModelStartsPerHr.Text = startsPerHour.ToString();
-            int dutyCycle = this.modelFinder.DutyCycle;
-            this.txtBxModelDC.Text = dutyCycle.ToString();
+            this.txtBxModelStartsPerHr.Text = this.modelFinder.StartsPerHour.ToString();
+            this.txtBxModelDC.Text = this.modelFinder.DutyCycle.ToString();
             if (record != null)
             {
                 this.lblModelResult.Text = record.ModelName;
@@ -1939,7 +1926,7 @@ namespace WinStart
                 NumberFormatInfo provider = new NumberFormatInfo();
                 provider.NumberDecimalSeparator = GetDecimalSeparator();
                 double value = double.Parse(this.txtBxModelFLC.Text, provider);
-                if ((value >= ((double)min)) && (value <= ((double)max)))
+                if ((value >= min) && (value <= max))
                 {
                     if (this.lastModelFLC != this.txtBxModelFLC.Text)
                     {
@@ -2082,13 +2069,8 @@ namespace WinStart
                 int value = int.Parse(this.txtBxModelStopTime.Text);
                 if ((value >= min) && (value <= max))
                 {
-                    string lastModelStopTime = this.txtBxModelStopTime.Text;
-                    this.lastModelStopTime = lastModelStopTime;
-                    if (lastModelStopTime != null)
-                    {
-                        this.FindModel();
-                    }
                     this.lastModelStopTime = this.txtBxModelStopTime.Text;
+                    this.FindModel();
                     return;
                 }
             }

@@ -80,8 +80,7 @@ namespace WinStart
 
         private void CalcVentilationImperial()
         {
-            double EquivalentArea = CalcEquivArea(W1 / 12, H1 / 12, D1 / 12, 1);    // ft2
-            this.EquivalentArea = EquivalentArea;
+            EquivalentArea = CalcEquivArea(W1 / 12, H1 / 12, D1 / 12, 1);    // ft2
 
             // Calc Cubicle temp rise
             DeltaTemp = P1 / (EquivalentArea * 5.5 * 25.4 * 25.4 * 12 * 12 / 1000 / 1000);
@@ -102,8 +101,7 @@ namespace WinStart
 
         private void CalcVentilation()
         {
-            double EquivalentArea = CalcEquivArea(W1 / 1000, H1 / 1000, D1 / 1000, 1);
-            this.EquivalentArea = EquivalentArea;
+            EquivalentArea = CalcEquivArea(W1 / 1000, H1 / 1000, D1 / 1000, 1);
 
             // Calc Cubicle Temperature Rise
             DeltaTemp = P1 / (EquivalentArea * 5.5);

@@ -73,16 +73,13 @@ namespace WinStart
             }
             else
             {
-                Exception exceptionFound = null;
-
                 // Open the file containing the data that you want to deserialize.
                 FileStream fs = new FileStream(WSFilePath, FileMode.Open, FileAccess.Read, FileShare.None);
                 try
                 {
                     BinaryFormatter br = new BinaryFormatter();
-                    wsDataBase tempdb = br.Deserialize(fs) as wsDataBase;
-                    wsdb = tempdb;
-                    DistributorInfo = tempdb.Distributor;
+                    wsdb = br.Deserialize(fs) as wsDataBase;
+                    DistributorInfo = wsdb.Distributor;
                     if (DistributorInfo != null)
                     {
                         this.DistributorCode = DistributorInfo.DistributorCode;
@@ -95,8 +92,7 @@ namespace WinStart
                 }
                 catch (Exception ex)
                 {
-                    exceptionFound = ex;
-                    WinStartMessage.ShowWarning("Database exception - " + exceptionFound.Message);
+                    WinStartMessage.ShowWarning("Database exception - " + ex.Message);
                     ok = false;
                 }
                 finally 
@@ -135,7 +131,6 @@ namespace WinStart
         public Icon GetDistributorIcon()
         {
             Icon icon = null;
-            Exception exception = null;
             MemoryStream ms = null;
             if (DistributorInfo != null)
             {
@@ -144,10 +139,9 @@ namespace WinStart
                     ms = new MemoryStream(DistributorInfo.IconBytes);
                     icon = new Icon(ms);
                 }
-                catch (Exception watchout)
+                catch (Exception ex)
                 {
-                    exception = watchout;
-                    WinStartMessage.ShowError("Error loading application icon - " + exception.Message);
+                    WinStartMessage.ShowError("Error loading application icon - " + ex.Message);
                 }
             }
             return icon;

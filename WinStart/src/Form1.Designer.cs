@@ -49,7 +49,7 @@ namespace WinStart
             {
                 System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo(Options.GetSetting(WinStartSetting.Language));
             }
-            catch (System.Exception ex)
+            catch (System.Exception)
             {
                 //Ignore, do nothing.
             }
@@ -597,7 +597,7 @@ namespace WinStart
                 {
                     if (button_prefs.ManualBtnPos)
                     {
-                        prod_button.Bounds = new System.Drawing.Rectangle(product.ProductImages.ButtonPos.X, button_prefs.ButtonPos.Y, 220, 66);
+                        prod_button.Bounds = new System.Drawing.Rectangle(button_prefs.ButtonPos.X, button_prefs.ButtonPos.Y, 220, 66);
                     }
                     else
                     {
@@ -616,19 +616,16 @@ namespace WinStart
                         }
                     }
 
-                    button_prefs = product.ProductImages;
-
                     if (button_prefs.DefaultButtonImage != null)
                     {
                         prod_button.BackgroundImage = button_prefs.DefaultButtonImage;
-                        ProductImageRecord imagemanip = product.ProductImages;
-                        if (imagemanip.MouseOverButtonImage != null)
+                        if (button_prefs.MouseOverButtonImage != null)
                         {
-                            prod_button.MouseOverImage = imagemanip.MouseOverButtonImage;
+                            prod_button.MouseOverImage = button_prefs.MouseOverButtonImage;
                         }
                         else
                         {
-                            prod_button.MouseOverImage = imagemanip.DefaultButtonImage;
+                            prod_button.MouseOverImage = button_prefs.DefaultButtonImage;
                         }
                         if (button_prefs.PressedButtonImage != null)
                         {
@@ -660,7 +657,7 @@ namespace WinStart
                 PictureButton btn = (PictureButton)sender;
                 btn_name = btn.Name;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
 
             }
@@ -673,7 +670,7 @@ namespace WinStart
                     System.Windows.Forms.ToolStripMenuItem btn = (System.Windows.Forms.ToolStripMenuItem)sender;
                     btn_name = btn.Name;
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
                     MessageBox.Show("Invalid product click sender!");
                 }

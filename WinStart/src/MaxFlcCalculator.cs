@@ -47,8 +47,7 @@ namespace StarterCalculations
 		// The off time of one start: the part of the hour not on duty, shared between the starts.
 		public double CalculateOffTime(int dutyCyclePercent, double startsPerHour)
 		{
-			double doubleDutyCycle = (double)dutyCyclePercent / 100.0;
-			return (int)(3600.0 - 3600.0 * doubleDutyCycle) / (int)startsPerHour;
+			return (int)(3600.0 - 3600.0 * (dutyCyclePercent / 100.0)) / (int)startsPerHour;
 		}
 
 		// With resetSearch the search starts afresh from flc and rthha is derated for the altitude.
@@ -146,20 +145,18 @@ namespace StarterCalculations
 		public string GetPowerResult(double pd)
 		{
 			double result;
-			string value;
 
-			result = power_start * 6.0 * (start_time + stop_time) * (double)start_freq/3600.0;
-			result += (double)power_run * 6.0 * (3600.0 - ((double)start_freq*(start_time+stop_time) + (double)start_freq * (double)off_time))/3600.0;
+			result = power_start * 6.0 * (start_time + stop_time) * start_freq/3600.0;
+			result += power_run * 6.0 * (3600.0 - (start_freq*(start_time+stop_time) + start_freq * off_time))/3600.0;
 
-			if ((double)result < (double)6.0 * (power_run + ((start_time + stop_time) * power_start)/3600.0))
+			if (result < 6.0 * (power_run + ((start_time + stop_time) * power_start)/3600.0))
 			{
-				result = (double)6.0 * (power_run + ((double)(start_time + stop_time) * power_start)/(double)3600.0);
+				result = 6.0 * (power_run + ((start_time + stop_time) * power_start)/3600.0);
 			}
 			
-			result = (double)(result * 1.1 + pd);
-			value = result.ToString("F1");
+			result = result * 1.1 + pd;
 
-			return value;
+			return result.ToString("F1");
 		}
 
 		public string GetIECResult(double FLCresult)
@@ -181,11 +178,11 @@ namespace StarterCalculations
 			{
 				if (this.SixWire)
 				{
-					value = ((FLCresult + 0.5)* 3.0/2.0 - 0.5).ToString("F0") + " A: AC53a: " + start_ratio.ToString("F1") +"-"+start_time.ToString()+": "+((int)(3600.0 - ((double)off_time*(double)start_freq))/36).ToString() +"-"+ start_freq.ToString();
+					value = ((FLCresult + 0.5)* 3.0/2.0 - 0.5).ToString("F0") + " A: AC53a: " + start_ratio.ToString("F1") +"-"+start_time.ToString()+": "+((int)(3600.0 - (off_time*start_freq))/36).ToString() +"-"+ start_freq.ToString();
 				}
 				else
 				{
-					value = FLCresult.ToString("F0") + " A: AC53a: " + start_ratio.ToString("F1") +"-"+start_time.ToString()+": "+((int)(3600.0 - ((double)off_time*(double)start_freq))/36).ToString() +"-"+ start_freq.ToString();
+					value = FLCresult.ToString("F0") + " A: AC53a: " + start_ratio.ToString("F1") +"-"+start_time.ToString()+": "+((int)(3600.0 - (off_time*start_freq))/36).ToString() +"-"+ start_freq.ToString();
 				}
 			}
 
@@ -196,43 +193,43 @@ namespace StarterCalculations
 		{
 			double retVal = rthha;
 
-			if ((double)altitude >= 5500.0)
+			if (altitude >= 5500.0)
 			{
 				retVal *= 1.9277;
 			}//end if
-			if (((double)altitude >= 5000.0)&&((double)altitude <5500.0))
+			if ((altitude >= 5000.0)&&(altitude <5500.0))
 			{
 				retVal *= 1.9277000427246094;
 			}//end if
-			if (((double)altitude >=4500.0)&&((double)altitude<5000.0))
+			if ((altitude >=4500.0)&&(altitude<5000.0))
 			{
 				retVal *= 1.746999979019165;
 			}//end if
-			if (((double)altitude >= 4000)&&((double)altitude<4500.0))
+			if ((altitude >= 4000)&&(altitude<4500.0))
 			{
 				retVal *= 1.601099967956543;
 			}//end if
-			if (((double)altitude >= 3500.0)&&((double)altitude<4000.0))
+			if ((altitude >= 3500.0)&&(altitude<4000.0))
 			{
 				retVal *= 1.4800000190734863;
 			}//enf if
-			if (((double)altitude >= 3000.0)&&((double)altitude <3500.0))
+			if ((altitude >= 3000.0)&&(altitude <3500.0))
 			{
 				retVal *= 1.378999948501587;
 			}//end if
-			if (((double)altitude >= 2500.0)&&((double)altitude <3000.0))
+			if ((altitude >= 2500.0)&&(altitude <3000.0))
 			{
 				retVal *= 1.2924000024795532;
 			}//end if
-			if (((double)altitude >= 2000.0)&&((double)altitude<2500.0))
+			if ((altitude >= 2000.0)&&(altitude<2500.0))
 			{
 				retVal *= 1.2577999830245972;
 			}//end if
-			if (((double)altitude >=1500.0)&&((double)altitude<2000.0))
+			if ((altitude >=1500.0)&&(altitude<2000.0))
 			{
 				retVal *= 1.1527999639511108;
 			}//end if
-			if (((double)altitude > 1000.0)&&((double)altitude < 1500.0))
+			if ((altitude > 1000.0)&&(altitude < 1500.0))
 			{
 				retVal *= 1.0957000255584717;
 			}//end if
@@ -242,9 +239,7 @@ namespace StarterCalculations
 
 		protected double calc_start_power(double vto, double rt)
 		{
-			double value;
-			value = (double)(this.full_load_I * this.start_ratio * vto/2.200 + this.full_load_I * this.full_load_I * this.start_ratio * this.start_ratio * rt * 91.86 / (120.0 + 12.0*(this.start_ratio - 1.0)));
-			return value;
+			return this.full_load_I * this.start_ratio * vto/2.200 + this.full_load_I * this.full_load_I * this.start_ratio * this.start_ratio * rt * 91.86 / (120.0 + 12.0*(this.start_ratio - 1.0));
 		}
 
 		protected double calc_run_power(double vto, double rt)
@@ -252,7 +247,7 @@ namespace StarterCalculations
 			double value;
 			if (!Bypassed)
 			{
-				value = (double)(this.full_load_I * vto/2.200 + this.full_load_I * this.full_load_I * rt / 2.0);
+				value = this.full_load_I * vto/2.200 + this.full_load_I * this.full_load_I * rt / 2.0;
 			}
 			else
 			{
@@ -263,37 +258,27 @@ namespace StarterCalculations
 
 		protected double calc_start_junct_temp(double rthjc, double rthch)
 		{
-			double value;
-			value = this.power_start * rthjc + this.power_start * rthch + this.hs_temp + this.amb_temp;
-			return value;
+			return this.power_start * rthjc + this.power_start * rthch + this.hs_temp + this.amb_temp;
 		}
 
 		protected double calc_hs_temp_1(double rthha, double mass)
 		{
-			double value;
-			value = (double)(this.temp_4 * Math.Exp(-this.off_time / (rthha * mass * 900.0)));
-			return value;
+			return this.temp_4 * Math.Exp(-this.off_time / (rthha * mass * 900.0));
 		}
 
 		protected double calc_hs_temp_2(double rthha, double mass)
 		{
-			double value;
-			value = (double)(this.temp_1 + (1 - Math.Exp(-this.start_time / (rthha * mass * 900.0))) * (this.power_start * rthha - this.temp_1));
-			return value;
+			return this.temp_1 + (1 - Math.Exp(-this.start_time / (rthha * mass * 900.0))) * (this.power_start * rthha - this.temp_1);
 		}
 
 		protected double calc_hs_temp_3(double rthha, double mass)
 		{
-			double value;
-			value = (double)this.temp_2 + (1 - Math.Exp(-this.run_time / (rthha * mass * 900.0))) * (this.power_run * rthha - this.temp_2);
-			return value;
+			return this.temp_2 + (1 - Math.Exp(-this.run_time / (rthha * mass * 900.0))) * (this.power_run * rthha - this.temp_2);
 		}
 
 		protected double calc_hs_temp_4(double rthha, double mass)
 		{
-			double value;
-			value = (this.temp_3 + (1 - Math.Exp(-this.stop_time / (rthha * mass * 900.0))) * (this.power_start * rthha - this.temp_3));
-			return value;
+			return this.temp_3 + (1 - Math.Exp(-this.stop_time / (rthha * mass * 900.0))) * (this.power_start * rthha - this.temp_3);
 		}
 
 		protected void check_continuous_current(double vto, double rt, double tj, double rthha, double rthjc, double rthch)
@@ -302,21 +287,20 @@ namespace StarterCalculations
 			do
 			{
 				this.power_run = this.calc_run_power(vto, rt);
-				checkTj = (double)(this.power_run * (rthha + rthjc + rthch) + this.amb_temp);
+				checkTj = this.power_run * (rthha + rthjc + rthch) + this.amb_temp;
 				if (checkTj > tj)
 				{
 					this.full_load_I *= 0.99;
 				}
 			}
 			while (!(checkTj < (tj + 0.1)));
-			return;
 		}
 
 		protected void check_rms_current(double rms_current, double av_current)
 		{
 			if (this.full_load_I * start_ratio / 2.0 > rms_current)
 			{
-				this.full_load_I = (double)rms_current * 2.0 / this.start_ratio;
+				this.full_load_I = rms_current * 2.0 / this.start_ratio;
 			}
 		}
 	}

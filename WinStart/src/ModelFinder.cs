@@ -53,8 +53,8 @@ public class ModelFinder
             this.startCurrent = 900;
         }
         calculator.StartRatio = this.startCurrent / 100.0;
-        calculator.StartTime = (double)this.startTime;
-        calculator.StopTime = (double)this.stopTime;
+        calculator.StartTime = this.startTime;
+        calculator.StopTime = this.stopTime;
         //Make sure the start, stop and pause times dont exceed total time
         bool tooManyStarts = false;
         int totalTime = (this.stopTime + this.startTime) * this.startsPerHour;
@@ -74,11 +74,9 @@ public class ModelFinder
         if (!this.bypassed)
         {
         
-            int startsPerHour = this.startsPerHour;
-            int offTime = (int)((3600 - (this.dutyCycle / 100.0) * 3600) / startsPerHour);
-            this.offTime = offTime;
+            this.offTime = (int)((3600 - (this.dutyCycle / 100.0) * 3600) / this.startsPerHour);
             //if pausetime longer than worst case pausetime increase duty cycle
-            if ((double)offTime > 3600.0/calculator.StartFrequency - calculator.StartTime - calculator.StopTime)
+            if (this.offTime > 3600.0/calculator.StartFrequency - calculator.StartTime - calculator.StopTime)
             {
                 WinStart.WinStartMessage.ShowWarning(WinStart.FileManager.GetString("dlg_invalid_params") + System.Environment.NewLine + WinStart.FileManager.GetString("dlg_duty_cycle_change"));
 
@@ -89,13 +87,11 @@ public class ModelFinder
                 //We use this time
                 this.offTime = minPause;
                 //Use starts RPH to calculate new Duty Cycle
-                startsPerHour = this.startsPerHour;
-                this.dutyCycle = (int)(((3600 / startsPerHour) - minPause) * 100 / (3600 / startsPerHour));
-                offTime = (int)(3600 - ((this.dutyCycle / 100.0) * 3600)) / startsPerHour;
-                this.offTime = offTime;
+                this.dutyCycle = (int)(((3600 / this.startsPerHour) - minPause) * 100 / (3600 / this.startsPerHour));
+                this.offTime = (int)(3600 - ((this.dutyCycle / 100.0) * 3600)) / this.startsPerHour;
                 //If pause time is still too long increase duty cycle once more
                 worstPause = (3600.0 / calculator.StartFrequency) - calculator.StartTime;
-                if (offTime > worstPause - calculator.StopTime)
+                if (this.offTime > worstPause - calculator.StopTime)
                 {
                     this.dutyCycle += 1;
                     this.UpdateOffTime();
@@ -104,9 +100,9 @@ public class ModelFinder
             }
             
         }
-        calculator.OffTime = (double)this.offTime;
-        calculator.AmbientTemp = (double)this.ambientTemp;
-        calculator.Altitude = (double)this.altitude;
+        calculator.OffTime = this.offTime;
+        calculator.AmbientTemp = this.ambientTemp;
+        calculator.Altitude = this.altitude;
         calculator.RunTime = ((3600.0 / calculator.StartFrequency) - calculator.OffTime) - calculator.StopTime;
         if (calculator.RunTime < 0)
         {

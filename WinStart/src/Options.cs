@@ -11,17 +11,8 @@ namespace WinStart
         #region Public member functions (including event handlers)
         public static string GetSetting(WinStartSetting setting)
         {
-            string value;
+            string value = null;
             RegistryKey regKey = null;
-            value = null;
-
-            CultureInfo currentCulture;
-            CultureInfo[] languageCultures;
-            CultureInfo idealCulture;
-            CultureInfo[] idealCultures = null;
-            idealCulture = null;
-            languageCultures = null;
-            currentCulture = null;
 
             string regKeyName = null;
 
@@ -45,25 +36,18 @@ namespace WinStart
                     // if language not specified - set up default language
                     if (setting == WinStartSetting.Language)
                     {
-                        value = null;
-                        idealCultures = LanguageCultureList;
-
-                        foreach (CultureInfo culture in idealCultures)
+                        foreach (CultureInfo culture in LanguageCultureList)
                         {
-                            idealCulture = culture;
-                            if (idealCulture == System.Globalization.CultureInfo.InstalledUICulture)
-                                value = idealCulture.Name;
+                            if (culture == System.Globalization.CultureInfo.InstalledUICulture)
+                                value = culture.Name;
                         }
 
                         if (value == null)
                         {
-                            languageCultures = LanguageCultureList;
-
-                            foreach (CultureInfo culture in languageCultures)
+                            foreach (CultureInfo culture in LanguageCultureList)
                             {
-                                currentCulture = culture;
-                                if (currentCulture.TwoLetterISOLanguageName == System.Globalization.CultureInfo.InstalledUICulture.TwoLetterISOLanguageName)
-                                    value = currentCulture.Name;
+                                if (culture.TwoLetterISOLanguageName == System.Globalization.CultureInfo.InstalledUICulture.TwoLetterISOLanguageName)
+                                    value = culture.Name;
                             }
 
                         }

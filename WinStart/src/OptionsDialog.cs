@@ -66,8 +66,6 @@ namespace WinStart
 			comboBxLanguage.SelectedIndex=languageIndex;
 
 			// localise
-			CultureInfo culture1 =Thread.CurrentThread.CurrentUICulture;
-			
 			Text = FileManager.GetString("dlg_options");
 			lblLanguage.Text=FileManager.GetString("dlg_language");
 			btnOk.Text = FileManager.GetString("dlg_ok");

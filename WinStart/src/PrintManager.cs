@@ -52,7 +52,7 @@ namespace WinStart
             while (count  < linesPerPage )                          
             {
                 textLine = strReader.ReadLine();
-                if (textLine == (string)null) break;
+                if (textLine == null) break;
 
                 yPos = (printFont.GetHeight(ev.Graphics) * count + topMargin);
                 ev.Graphics.DrawString(textLine, printFont, Brushes.Black,
@@ -63,7 +63,6 @@ namespace WinStart
             if (!ev.HasMorePages) strReader.Dispose();
             printFont.Dispose();
             format.Dispose();
-            return;
         }
 
 

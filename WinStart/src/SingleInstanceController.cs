@@ -26,7 +26,6 @@ namespace WinStart
 
         public void this_StartupNextInstance(object sender, StartupNextInstanceEventArgs e)
         {
-            Form1 form = (Form1)MainForm;   // extract the main form object
         }
 
         protected override void OnCreateMainForm()

@@ -142,14 +142,12 @@ namespace WinStart
 		{
 			int tempOpacity;
 			
-			int tempProgress;
 			//advance the progress bar 
-			tempProgress=Progress;
       
 			// A step can carry Progress past 1000 once, e.g. 995 + 10 = 1005. The next tick pins
 			// it at 1000, and both values read as 100 percent.
-			if (tempProgress<1000)
-				Progress=ProgressTick + tempProgress;
+			if (Progress<1000)
+				Progress+=ProgressTick;
 			else
 				Progress=1000; 
 			this.PaintSplashScreen();
@@ -204,13 +202,13 @@ namespace WinStart
 			g=Graphics.FromImage(bmpTmpBackGround);
 	
 			//paint progress bar
-			tmpWidth=(((Progress *100)/1000*10)/10*280/100);
+			tmpWidth=ProgressPosition*280/100;
 	
 			if (tmpWidth > 0)
 			{
 				Rectangle r1=new System.Drawing.Rectangle(126,260,tmpWidth,20);
-				Color c2=(Color)System.Drawing.Color.FromArgb(219,219,219);
-				Color c1=(Color)System.Drawing.Color.FromArgb(128,128,128);
+				Color c2=Color.FromArgb(219,219,219);
+				Color c1=Color.FromArgb(128,128,128);
 				LinearGradientBrush b1=new LinearGradientBrush(r1,c1,c2,LinearGradientMode.ForwardDiagonal);
 				g.FillRectangle(b1,r1);
 				b1.Dispose();

@@ -54,9 +54,8 @@ namespace WinStart
 			this.Size=new Size(BackImage.Width,BackImage.Height);
 
 			//set up the OK Button
-			Button newButton=new Button();
-			btnOK=newButton;
-			this.Controls.Add(newButton);
+			btnOK=new Button();
+			this.Controls.Add(btnOK);
 			btnOK.Text="OK";
 			btnOK.Size=new System.Drawing.Size(90,23);
 			btnOK.Location=new Point(248,266);
@@ -166,8 +165,7 @@ namespace WinStart
 			lblVersion.Text=FileManager.ApplicationName + " " + distributor.ApplicationVersionString;
 
 			// The revision is the fourth part of the executing assembly's version number.
-			int revision=v.Revision;
-			lblBuildNumber.Text="Build Revision: " +  revision.ToString();
+			lblBuildNumber.Text="Build Revision: " +  v.Revision.ToString();
 			lblBuild.Text="Build Date/Time: " + GetBuildDateTime(v);
 		}
 

@@ -331,7 +331,7 @@ namespace WinStart
                 SelectNextControl(ActiveControl, false, true, false, true);
                 e.SuppressKeyPress = true;
             }
-            else if (((int)e.KeyCode >= 48) && ((int)e.KeyCode <= 57))
+            else if ((e.KeyCode >= Keys.D0) && (e.KeyCode <= Keys.D9))
             {
                 // digit keys are accepted
             }
@@ -340,8 +340,8 @@ namespace WinStart
                 ValidateKey = Keys.Tab;
 
                 // accept numpad digits, backspace, arrow keys and delete
-                if ((((int)e.KeyCode >= 96) && ((int)e.KeyCode <= 105)) ||
-                    (e.KeyCode == Keys.Back) || (((int)e.KeyCode >= 37) && ((int)e.KeyCode <= 40)) ||
+                if (((e.KeyCode >= Keys.NumPad0) && (e.KeyCode <= Keys.NumPad9)) ||
+                    (e.KeyCode == Keys.Back) || ((e.KeyCode >= Keys.Left) && (e.KeyCode <= Keys.Down)) ||
                     (e.KeyCode == Keys.Delete) || (e.KeyCode == Keys.Return))
                 {
                     // do nothing - ok to proceed
@@ -357,8 +357,7 @@ namespace WinStart
         {
             if (ValidateNumericText(txtBxCabinetW.Text) == false)
             {
-                int value = -1;
-                CabinetWidthUpdated(value.ToString());
+                CabinetWidthUpdated("-1");
             }
             else
                 CabinetWidthUpdated(txtBxCabinetW.Text);
@@ -368,8 +367,7 @@ namespace WinStart
         {
             if (ValidateNumericText(txtBxCabinetH.Text) == false)
             {
-                int value = -1;
-                CabinetHeightUpdated(value.ToString());
+                CabinetHeightUpdated("-1");
             }
             else
                 CabinetHeightUpdated(txtBxCabinetH.Text);
@@ -379,8 +377,7 @@ namespace WinStart
         {
             if (ValidateNumericText(txtBxCabinetD.Text) == false)
             {
-                int value = -1;
-                CabinetDepthUpdated(value.ToString());
+                CabinetDepthUpdated("-1");
             }
             else
                 CabinetDepthUpdated(txtBxCabinetD.Text);
@@ -390,8 +387,7 @@ namespace WinStart
         {
             if (ValidateNumericText(txtBxPower.Text) == false)
             {
-                int value = -1;
-                PowerUpdated(value.ToString());
+                PowerUpdated("-1");
             }
             else
                 PowerUpdated(txtBxPower.Text);
@@ -401,8 +397,7 @@ namespace WinStart
         {
             if (ValidateNumericText(txtBxMaxTempRise.Text) == false)
             {
-                int value = -1;
-                TempRiseUpdated(value.ToString());
+                TempRiseUpdated("-1");
             }
             else
                 TempRiseUpdated(txtBxMaxTempRise.Text);
@@ -429,9 +424,7 @@ namespace WinStart
             // get software version and date
             text += FileManager.ApplicationName + ": " + FileManager.GetString("clip_version") + " " + distributor.ApplicationVersionString + "\n";
 
-            DateTime sysDate = DateTime.Now;
-            DateTime sysTime = DateTime.Now;
-            text += FileManager.GetString("clip_date_time") + ": " + sysDate.ToLongDateString() + ", " + sysTime.ToShortTimeString() + "\n\n";
+            text += FileManager.GetString("clip_date_time") + ": " + DateTime.Now.ToLongDateString() + ", " + DateTime.Now.ToShortTimeString() + "\n\n";
 
             text += this.Text + "\n";
 

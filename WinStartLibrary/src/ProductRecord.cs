@@ -79,8 +79,7 @@ namespace WinStartLibrary
             // Available cultures/languages for application filtering
             if (obj.applicationCultures != null)
             {
-                List<CultureInfo> crtList = obj.applicationCultures;
-                this.applicationCultures = new List<CultureInfo>(crtList);
+                this.applicationCultures = new List<CultureInfo>(obj.applicationCultures);
             }
             // Available voltage ranges for this product
             if (obj.productVoltages != null)
@@ -200,13 +199,11 @@ namespace WinStartLibrary
 		LanguageRecord obj)
 		//================================
 		{
-			string distributorName;
 			this.languageCulture = new CultureInfo(obj.languageCulture.Name);
 			this.distributors = new List<string>();
 			for (int i = 0; i < obj.distributors.Count; ++i)
 			{
-				distributorName = obj.distributors[i];
-				this.distributors.Add(distributorName);
+				this.distributors.Add(obj.distributors[i]);
 			}
 		}//end of LanguageRecord constructor
         
